@@ -1,6 +1,7 @@
 using System;
 using Syncfusion.ListView.XForms.Helpers;
 using Syncfusion.SfCalendar.XForms;
+using SelectionChangedEventArgs = Syncfusion.SfCalendar.XForms.SelectionChangedEventArgs;
 using Syncfusion.XForms.Border;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -7,6 +7,11 @@ using System.Reflection;
 using Syncfusion.DataSource;
 using Syncfusion.GridCommon.ScrollAxis;
 using Syncfusion.ListView.XForms;
+using ItemTappedEventArgs = Syncfusion.ListView.XForms.ItemTappedEventArgs;
+using ScrollToPosition = Syncfusion.ListView.XForms.ScrollToPosition;
+using SelectionMode = Syncfusion.ListView.XForms.SelectionMode;
+using SwipeStartedEventArgs = Syncfusion.ListView.XForms.SwipeStartedEventArgs;
+using SwipeEndedEventArgs = Syncfusion.ListView.XForms.SwipeEndedEventArgs;
 using Syncfusion.ListView.XForms.Control.Helpers;
 using Syncfusion.XForms.Border;
 using Xamarin.Forms;
@@ -360,6 +365,14 @@ namespace Syncfusion.XForms.Chat
             }
         }
 
+        private void ScrollListViewOnInitialLoading()
+        {
+            if (Chat.CanAutoScrollToBottom && this.DataSource.DisplayItems.Count > 0)
+            {
+                this.ScrollTo(this.DataSource.DisplayItems[this.DataSource.DisplayItems.Count - 1], ScrollToPosition.End, false);
+            }
+        }
+
         private void LoadMoreOnTop()
         {
             // Runs only if a command is set and its CanExecute accepts the parameter.
@@ -391,8 +404,8 @@ namespace Syncfusion.XForms.Chat
                             }
 
                             // Scrolling is skipped only while Chat.IsBusy and the behavior is
-                            // neither OnDemand nor Hybrid.
-                            if (!Chat.IsBusy || Chat.LoadMoreBehavior == LoadMoreOption.OnDemand || Chat.LoadMoreBehavior == LoadMoreOption.Hybrid)
+                            // neither Auto nor AutoOnScroll.
+                            if (!Chat.IsBusy || Chat.LoadMoreBehavior == LoadMoreOption.Auto || Chat.LoadMoreBehavior == LoadMoreOption.AutoOnScroll)
                             {
                                 Chat.ScrollToMessage(item);
                             }
@@ -493,11 +506,11 @@ namespace Syncfusion.XForms.Chat
             // Reads the scroll extent by reflection each time; if the property is missing,
             // FirstOrDefault returns null and this throws.
             TotalExtent = (double)this.ScrollRows.GetType().GetRuntimeProperties().FirstOrDefault(x => x.Name.Equals("TotalExtent")).GetValue(this.ScrollRows);
-            if (Chat.LoadMoreBehavior == LoadMoreOption.OnDemand || Chat.LoadMoreBehavior == LoadMoreOption.Hybrid)
+            if (Chat.LoadMoreBehavior == LoadMoreOption.Auto || Chat.LoadMoreBehavior == LoadMoreOption.AutoOnScroll)
             {
                 if (headerItem.Visibility)
                 {
-                    // Needs both OnDemand or Hybrid behavior and isScrolled before the command
+                    // Needs both Auto or AutoOnScroll behavior and isScrolled before the command
                     // runs.
                     if (isScrolled)
                     {
@@ -549,7 +562,7 @@ namespace Syncfusion.XForms.Chat
             // into view.
             if (firstBodyVisible == 0 && headerItem == null)
             {
-                if (Chat.LoadMoreBehavior == LoadMoreOption.OnDemand || Chat.LoadMoreBehavior == LoadMoreOption.Hybrid)
+                if (Chat.LoadMoreBehavior == LoadMoreOption.Auto || Chat.LoadMoreBehavior == LoadMoreOption.AutoOnScroll)
                 {
                     this.WireHeaderItemEvent();
                     if (headerItem != null)

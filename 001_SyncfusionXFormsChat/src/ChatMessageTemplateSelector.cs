@@ -11,13 +11,13 @@ namespace Syncfusion.XForms.Chat
         /// The chat is handed to every template, and the outgoing checks compare each message's
         /// author with its CurrentUser.
         /// </summary>
-        private SfChat chat;
+        private MilaTra chat;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="ChatMessageTemplateSelector"/> class.
         /// </summary>
         /// <param name="chat">The Chat.</param>
-        public ChatMessageTemplateSelector(SfChat chat)
+        public ChatMessageTemplateSelector(MilaTra chat)
         {
             this.chat = chat;
             // SetValue on a DataTemplate stores the value and applies it to each view the template

@@ -1,6 +1,5 @@
 using Syncfusion.ListView.XForms;
 using Syncfusion.XForms.Buttons;
-using Syncfusion.XForms.TextInputLayout;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

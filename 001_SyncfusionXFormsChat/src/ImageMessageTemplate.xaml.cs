@@ -1,7 +1,6 @@
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Syncfusion.Core.XForms;
 
 namespace Syncfusion.XForms.Chat
 {

@@ -1537,7 +1537,7 @@ namespace Syncfusion.XForms.Chat
                 // Handled result of that send is not used here.
                 RaiseSendButtonCommand((selectedItem as Suggestion).Text);
                 // Only card suggestions record the hide decision on their own message.
-                if (suggestionType == SuggestionType.Card)
+                if (suggestionType == SuggestionType.Inline)
                     messageBase.IsSuggestionViewHiddenAfterSelection = eventArgs.HideAfterSelection;
                 return eventArgs.HideAfterSelection;
             }
@@ -1545,7 +1545,7 @@ namespace Syncfusion.XForms.Chat
             {
                 // With no command or handler, card suggestions are always marked hidden and the
                 // method always reports true.
-                if (suggestionType == SuggestionType.Card)
+                if (suggestionType == SuggestionType.Inline)
                     messageBase.IsSuggestionViewHiddenAfterSelection = true;
                 RaiseSendButtonCommand((selectedItem as Suggestion).Text);
                 return true;

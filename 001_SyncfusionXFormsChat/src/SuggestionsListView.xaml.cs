@@ -16,6 +16,8 @@ namespace Syncfusion.XForms.Chat
         public SuggestionsListView()
         {
             InitializeComponent();
+            // Bound here: the converter is defined in Resources, after the root's attributes are read.
+            SetBinding(ItemSpacingProperty, new Binding(".", converter: (IValueConverter)Resources["SuggestionItemSpacingConverter"], converterParameter: this));
         }
 
         #region Internal Method

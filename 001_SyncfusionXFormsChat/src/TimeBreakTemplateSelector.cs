@@ -7,9 +7,9 @@ namespace Syncfusion.XForms.Chat
 {
     internal class TimeBreakTemplateSelector : DataTemplateSelector
     {
-        private SfChat chat;
+        private MilaTra chat;
 
-        public TimeBreakTemplateSelector(SfChat chat)
+        public TimeBreakTemplateSelector(MilaTra chat)
         {
             this.chat = chat;
         }

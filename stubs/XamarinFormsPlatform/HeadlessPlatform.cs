@@ -1,0 +1,156 @@
+// Stand-in for a Xamarin.Forms platform back end (the part that Forms.Init sets up on Android, iOS
+// or UWP). It fills Device.PlatformServices and the system resources provider so that views,
+// bindings and layout run without a device; leaf views are measured from their text.
+using System;
+using System.IO;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace Xamarin.Forms.Headless
+{
+    public static class HeadlessPlatform
+    {
+        public const string Name = "Headless";
+
+        private static bool initialized;
+
+        public static void Init()
+        {
+            if (initialized)
+            {
+                return;
+            }
+
+            initialized = true;
+            Device.PlatformServices = new PlatformServices();
+            Device.SetIdiom(TargetIdiom.Phone);
+            DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
+        }
+
+        private class SystemResourcesProvider : ISystemResourcesProvider
+        {
+            public IResourceDictionary GetSystemResources() => new ResourceDictionary();
+        }
+
+        // Animations finish at once: there is no screen to draw their frames on, so each tick
+        // jumps a whole second until no animation is left.
+        private class HeadlessTicker : Ticker
+        {
+            private bool running;
+
+            protected override void EnableTimer()
+            {
+                if (running)
+                {
+                    return;
+                }
+
+                running = true;
+                while (running)
+                {
+                    SendSignals(1000);
+                }
+            }
+
+            protected override void DisableTimer()
+            {
+                running = false;
+            }
+        }
+
+        private class PlatformServices : IPlatformServices
+        {
+            public bool IsInvokeRequired => false;
+
+            public string RuntimePlatform => Name;
+
+            public OSAppTheme RequestedTheme => OSAppTheme.Light;
+
+            public void BeginInvokeOnMainThread(Action action) => action();
+
+            public Ticker CreateTicker() => new HeadlessTicker();
+
+            public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
+
+            public string GetHash(string input) => GetMD5Hash(input);
+
+            public string GetMD5Hash(string input)
+            {
+                using (var md5 = MD5.Create())
+                {
+                    var bytes = md5.ComputeHash(Encoding.UTF8.GetBytes(input));
+                    return BitConverter.ToString(bytes).Replace("-", string.Empty).ToLowerInvariant();
+                }
+            }
+
+            public Color GetNamedColor(string name) => Color.Default;
+
+            public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes)
+            {
+                switch (size)
+                {
+                    case NamedSize.Micro: return 10;
+                    case NamedSize.Small: return 12;
+                    case NamedSize.Large: return 22;
+                    default: return 14;
+                }
+            }
+
+            // Text is measured as a fixed-pitch font of its FontSize; other leaves use their requests.
+            public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint)
+            {
+                string text = (view as Label)?.Text ?? (view as InputView)?.GetValue(Editor.TextProperty) as string ?? (view as Button)?.Text;
+                double fontSize = view is IFontElement font && font.FontSize > 0 ? font.FontSize : 14;
+                double width = view.WidthRequest >= 0 ? view.WidthRequest : 0;
+                double height = view.HeightRequest >= 0 ? view.HeightRequest : 0;
+                if (text != null || view is Label || view is InputView)
+                {
+                    double lineHeight = fontSize * 1.2;
+                    double textWidth = (text ?? string.Empty).Length * fontSize * 0.5;
+                    double maxWidth = double.IsInfinity(widthConstraint) ? textWidth : widthConstraint;
+                    int lines = Math.Max(1, (int)Math.Ceiling(textWidth / Math.Max(1, maxWidth)));
+                    width = Math.Max(width, Math.Min(textWidth, maxWidth));
+                    height = Math.Max(height, lines * lineHeight);
+                }
+
+                return new SizeRequest(new Size(width, height));
+            }
+
+            public async Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken)
+            {
+                using (var client = new System.Net.Http.HttpClient())
+                {
+                    var response = await client.GetAsync(uri, cancellationToken).ConfigureAwait(false);
+                    return await response.Content.ReadAsStreamAsync().ConfigureAwait(false);
+                }
+            }
+
+            public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("No isolated storage on the headless platform.");
+
+            public void OpenUriAction(Uri uri)
+            {
+            }
+
+            public void QuitApplication()
+            {
+            }
+
+            public void StartTimer(TimeSpan interval, Func<bool> callback)
+            {
+                Timer timer = null;
+                timer = new Timer(_ =>
+                {
+                    if (!callback())
+                    {
+                        timer.Dispose();
+                    }
+                }, null, interval, interval);
+            }
+        }
+    }
+}

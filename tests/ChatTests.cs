@@ -1,0 +1,52 @@
+using System.Linq;
+using Syncfusion.XForms.Chat;
+using Xamarin.Forms;
+using Xamarin.Forms.Headless;
+using Xunit;
+
+public class ChatTests
+{
+    private static MilaTra OpenChat()
+    {
+        HeadlessPlatform.Init();
+        var app = new Application();
+        Application.Current = app;
+        var page = new ContentPage();
+        app.MainPage = page;
+        var chat = new MilaTra { CanAutoScrollToBottom = false };
+        page.Content = chat;
+        page.Layout(new Rectangle(0, 0, 400, 800));
+        return chat;
+    }
+
+    private static void PressSend(MilaTra chat)
+    {
+        var send = chat.Descendants().OfType<SendMessageView>().Single();
+        send.Descendants().OfType<Syncfusion.XForms.EffectsView.SfEffectsView>().Single().GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(send);
+    }
+
+    [Fact]
+    public void SendAddsTextMessageByCurrentUserAndClearsEditor()
+    {
+        var chat = OpenChat();
+        chat.Editor.Text = "Hello";
+        PressSend(chat);
+
+        var message = Assert.IsType<TextMessage>(Assert.Single(chat.Messages));
+        Assert.Equal("Hello", message.Text);
+        Assert.Same(chat.CurrentUser, message.Author);
+        Assert.Equal(string.Empty, chat.Editor.Text);
+    }
+
+    [Fact]
+    public void HandledSendKeepsTextAndAddsNothing()
+    {
+        var chat = OpenChat();
+        chat.SendMessage += (sender, e) => e.Handled = true;
+        chat.Editor.Text = "Hold on";
+        PressSend(chat);
+
+        Assert.Empty(chat.Messages);
+        Assert.Equal("Hold on", chat.Editor.Text);
+    }
+}
