@@ -85,7 +85,7 @@ namespace Syncfusion.XForms.Chat
             {
                 // The handled check comes first so that a handler which takes the reply leaves the
                 // calendar shown and the list row untouched.
-                calendarMessage.IsMessageContentHiddenAfterSelection = !calendarMessage.HideAfterSelection;
+                calendarMessage.IsMessageContentHiddenAfterSelection = calendarMessage.HideAfterSelection;
                 this.actualMessageBorder.IsVisible = !calendarMessage.HideAfterSelection;
                 // IndexOf is taken from DisplayItems, so it gives the position as shown in the
                 // list view.

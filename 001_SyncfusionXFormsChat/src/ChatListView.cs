@@ -533,6 +533,7 @@ namespace Syncfusion.XForms.Chat
 
         private void ScrollView_Scrolled(object sender, ScrolledEventArgs e)
         {
+            isScrolled = true;
             int lastBodyVisible = ScrollRows.LastBodyVisibleLineIndex;
             int firstBodyVisible = ScrollRows.ScrollLineIndex;
             // The load-more row counts as a line unless the behavior is None.

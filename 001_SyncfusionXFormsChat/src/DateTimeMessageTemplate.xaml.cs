@@ -111,7 +111,7 @@ namespace Syncfusion.XForms.Chat
                 // The flag is the inverse of HideAfterSelection because the border's IsVisible
                 // binds it through an InverseBoolConverter. Setting IsVisible directly on the next
                 // line applies the change without waiting for the binding.
-                dateTimeMessage.IsMessageContentHiddenAfterSelection = !dateTimeMessage.HideAfterSelection;
+                dateTimeMessage.IsMessageContentHiddenAfterSelection = dateTimeMessage.HideAfterSelection;
                 this.actualMessageBorder.IsVisible = !dateTimeMessage.HideAfterSelection;
                 // The row is found by reference in DisplayItems, and only that one row is redrawn
                 // so its height follows the hidden content.
@@ -143,7 +143,7 @@ namespace Syncfusion.XForms.Chat
                 var dateTimeMessage = this.BindingContext as DatePickerMessage;
                 if (!this.Chat.RaiseSendButtonCommand(e.NewDate.ToString("dd MMMM yyyy")))
                 {
-                    dateTimeMessage.IsMessageContentHiddenAfterSelection = !dateTimeMessage.HideAfterSelection;
+                    dateTimeMessage.IsMessageContentHiddenAfterSelection = dateTimeMessage.HideAfterSelection;
                     this.actualMessageBorder.IsVisible = !dateTimeMessage.HideAfterSelection;
                     var itemIndex = this.Chat.ChatListView.DataSource.DisplayItems.IndexOf(dateTimeMessage);
                     this.Chat.ChatListView.RefreshListViewItem(itemIndex, itemIndex, false);

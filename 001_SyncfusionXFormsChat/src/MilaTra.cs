@@ -2311,7 +2311,7 @@ namespace Syncfusion.XForms.Chat
             }
             if (!string.IsNullOrEmpty(text) && !RaiseSendButtonCommand(text))
             {
-                cardMessage.IsMessageContentHiddenAfterSelection = !cardMessage.HideAfterSelection;
+                cardMessage.IsMessageContentHiddenAfterSelection = cardMessage.HideAfterSelection;
                 actualMessageBorder.IsVisible = !cardMessage.HideAfterSelection;
                 // The card message's position in the display items is used as both start and end
                 // of the refresh range, so only that row is refreshed.

@@ -113,7 +113,7 @@ namespace Syncfusion.XForms.Chat
             var result = this.Chat.RaiseSendButtonCommand(e);
             if (!result)
             {
-                message.IsMessageContentHiddenAfterSelection = !message.HideAfterSelection;
+                message.IsMessageContentHiddenAfterSelection = message.HideAfterSelection;
                 this.actualMessageBorder.IsVisible = !message.HideAfterSelection;
                 var index = this.Chat.ChatListView.DataSource.DisplayItems.IndexOf(message);
                 this.Chat.ChatListView.RefreshListViewItem(index, index, false);
@@ -139,7 +139,7 @@ namespace Syncfusion.XForms.Chat
                 var result = this.Chat.RaiseSendButtonCommand(new DateTime(this.timePicker.Time.Ticks).ToString("h:mm tt", CultureInfo.InvariantCulture));
                 if (!result)
                 {
-                    message.IsMessageContentHiddenAfterSelection = !message.HideAfterSelection;
+                    message.IsMessageContentHiddenAfterSelection = message.HideAfterSelection;
                     this.actualMessageBorder.IsVisible = !message.HideAfterSelection;
                     var index = this.Chat.ChatListView.DataSource.DisplayItems.IndexOf(message);
                     this.Chat.ChatListView.RefreshListViewItem(index, index, false);
