@@ -455,11 +455,6 @@ namespace Syncfusion.ListView.XForms
             SwipeEnded?.Invoke(this, new SwipeEndedEventArgs { ItemData = itemData, SwipeDirection = direction, SwipeOffset = offset });
         }
 
-        internal View SwipeViewOf(object itemData)
-        {
-            return recordRows.TryGetValue(itemData, out var row) ? row.SwipeView : null;
-        }
-
         protected virtual void Dispose(bool disposing)
         {
             if (disposing)
