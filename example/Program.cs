@@ -12,7 +12,7 @@ var page = new ContentPage();
 app.MainPage = page;
 var chat = new MilaTra();
 page.Content = chat;
-page.Layout(new Rectangle(0, 0, 400, 800));
+HeadlessPlatform.Show(page, 400, 800);
 
 var bot = new Author { Name = "Bot" };
 chat.CurrentUser = new Author { Name = "Nancy" };

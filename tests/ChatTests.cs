@@ -15,7 +15,7 @@ public class ChatTests
         app.MainPage = page;
         var chat = new MilaTra { CanAutoScrollToBottom = false };
         page.Content = chat;
-        page.Layout(new Rectangle(0, 0, 400, 800));
+        HeadlessPlatform.Show(page, 400, 800);
         return chat;
     }
 

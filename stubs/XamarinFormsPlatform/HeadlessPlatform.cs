@@ -32,6 +32,29 @@ namespace Xamarin.Forms.Headless
             DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
         }
 
+        // Shows the page on a screen of the given size: as a device's renderers would, every
+        // element on it, and each one added later, is marked as having a platform, so it measures
+        // and lays out.
+        public static void Show(Page page, double width, double height)
+        {
+            Enable(page);
+            page.DescendantAdded += (sender, e) => Enable(e.Element);
+            page.Layout(new Rectangle(0, 0, width, height));
+        }
+
+        private static void Enable(Element element)
+        {
+            if (element is VisualElement visual)
+            {
+                typeof(VisualElement).GetProperty("IsPlatformEnabled", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).SetValue(visual, true);
+            }
+
+            foreach (var child in element.LogicalChildren)
+            {
+                Enable(child);
+            }
+        }
+
         private class SystemResourcesProvider : ISystemResourcesProvider
         {
             public IResourceDictionary GetSystemResources() => new ResourceDictionary();
