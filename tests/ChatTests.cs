@@ -6,7 +6,7 @@ using Xunit;
 
 public class ChatTests
 {
-    private static MilaTra OpenChat()
+    internal static MilaTra OpenChat()
     {
         HeadlessPlatform.Init();
         var app = new Application();
@@ -19,7 +19,7 @@ public class ChatTests
         return chat;
     }
 
-    private static void PressSend(MilaTra chat)
+    internal static void PressSend(MilaTra chat)
     {
         var send = chat.Descendants().OfType<SendMessageView>().Single();
         send.Descendants().OfType<Syncfusion.XForms.EffectsView.SfEffectsView>().Single().GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(send);
