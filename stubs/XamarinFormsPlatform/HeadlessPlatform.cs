@@ -37,9 +37,37 @@ namespace Xamarin.Forms.Headless
         // and lays out.
         public static void Show(Page page, double width, double height)
         {
+            SynchronizationContext.SetSynchronizationContext(MainLoop);
             Enable(page);
             page.DescendantAdded += (sender, e) => Enable(e.Element);
             page.Layout(new Rectangle(0, 0, width, height));
+        }
+
+        // The screen's thread: work posted back to it (an await that resumes on it) waits until
+        // the caller runs the loop, as a device's message loop would run it between events.
+        public static bool RunUntil(Func<bool> done, TimeSpan timeout)
+        {
+            var end = DateTime.UtcNow + timeout;
+            while (!done())
+            {
+                if (!MainLoop.Queue.TryTake(out var work, end - DateTime.UtcNow > TimeSpan.Zero ? end - DateTime.UtcNow : TimeSpan.Zero))
+                {
+                    return false;
+                }
+
+                work();
+            }
+
+            return true;
+        }
+
+        private static readonly LoopContext MainLoop = new LoopContext();
+
+        private class LoopContext : SynchronizationContext
+        {
+            internal readonly System.Collections.Concurrent.BlockingCollection<Action> Queue = new System.Collections.Concurrent.BlockingCollection<Action>();
+
+            public override void Post(SendOrPostCallback callback, object state) => Queue.Add(() => callback(state));
         }
 
         private static void Enable(Element element)
@@ -84,6 +112,26 @@ namespace Xamarin.Forms.Headless
             {
                 running = false;
             }
+        }
+
+        // The application's storage (the image cache uses it): a folder under the temp directory.
+        private class FolderStore : IIsolatedStorageFile
+        {
+            private readonly string root = Path.Combine(Path.GetTempPath(), "HeadlessPlatformStore");
+
+            public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+
+            public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+
+            public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+
+            public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.Read);
+
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
+
+            private string Full(string path) => Path.Combine(root, path);
         }
 
         private class PlatformServices : IPlatformServices
@@ -153,7 +201,7 @@ namespace Xamarin.Forms.Headless
                 }
             }
 
-            public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("No isolated storage on the headless platform.");
+            public IIsolatedStorageFile GetUserStoreForApplication() => new FolderStore();
 
             public void OpenUriAction(Uri uri)
             {
