@@ -1,0 +1,47 @@
+using System.Linq;
+using Syncfusion.XForms.Border;
+using Syncfusion.XForms.Chat;
+using Xamarin.Forms;
+using Xunit;
+
+public class TapTests
+{
+    private static void Tap(View view) => view.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(view);
+
+    [Fact]
+    public void ImageAndCardButtonTapsReachTheChat()
+    {
+        var chat = ChatTests.OpenChat();
+        var bot = new Author { Name = "Bot" };
+        var image = new ImageMessage { Author = bot, Source = ImageSource.FromFile("plane.png") };
+        chat.Messages.Add(image);
+        ImageTappedEventArgs byEvent = null, byCommand = null;
+        chat.ImageTapped += (sender, e) => byEvent = e;
+        var imageView = chat.Descendants().OfType<ChatImageView>().Single();
+        Tap(imageView);
+        Assert.Same(image, byEvent.Message);
+        byEvent = null;
+        chat.ImageTappedCommand = new Command<ImageTappedEventArgs>(e => byCommand = e);
+        Tap(imageView);
+        Assert.Same(image, byCommand.Message);
+        Assert.Null(byEvent);
+
+        var go = new CardButton { Title = "Go", Value = "Rome" };
+        var card = new CardMessage { Author = bot, Cards = { new Card { Title = "Rome", Buttons = { go } } } };
+        chat.Messages.Add(card);
+        CardTappedEventArgs tapped = null;
+        chat.CardCommand = new Command<CardTappedEventArgs>(e => { tapped = e; e.Handled = true; });
+        var button = chat.Descendants().OfType<CardButtonView>().Single();
+        Tap(button);
+        Assert.Same(go, tapped.Action);
+        Assert.Same(card, tapped.Message);
+        Assert.Equal(2, chat.Messages.Count);
+
+        chat.CardCommand = null;
+        chat.CardTapped += (sender, e) => tapped = e;
+        Tap(button);
+        Assert.Equal("Rome", ((TextMessage)chat.Messages.Last()).Text);
+        Assert.True(card.IsMessageContentHiddenAfterSelection);
+        Assert.False(ConversationTests.IsShown(button));
+    }
+}
