@@ -44,4 +44,25 @@ public class TapTests
         Assert.True(card.IsMessageContentHiddenAfterSelection);
         Assert.False(ConversationTests.IsShown(button));
     }
+
+    [Fact]
+    public void MessageTapDoubleTapAndLongPressRaiseTheirEventsAndCommands()
+    {
+        var chat = ChatTests.OpenChat();
+        var message = new TextMessage { Author = new Author { Name = "Bot" }, Text = "Hi" };
+        chat.Messages.Add(message);
+        var seen = new System.Collections.Generic.List<string>();
+        chat.MessageTappedCommand = new Command<MessageTappedEventArgs>(e => seen.Add("tap command " + ((TextMessage)e.Message).Text));
+        chat.MessageTapped += (sender, e) => seen.Add("tap " + ((TextMessage)e.Message).Text);
+        chat.MessageDoubleTapped += (sender, e) => seen.Add("double " + ((TextMessage)e.Message).Text);
+        chat.MessageLongPressedCommand = new Command<MessageLongPressedEventArgs>(e => seen.Add("long command " + ((TextMessage)e.Message).Text));
+
+        var row = chat.ChatListView.Descendants().OfType<View>().Single(v => v.GestureRecognizers.Count == 2 && v.Descendants().OfType<Label>().Any(l => l.Text == "Hi"));
+        var taps = row.GestureRecognizers.OfType<TapGestureRecognizer>().ToList();
+        taps.Single(t => t.NumberOfTapsRequired == 1).SendTapped(row);
+        taps.Single(t => t.NumberOfTapsRequired == 2).SendTapped(row);
+        chat.ChatListView.SendItemHolding(message);
+
+        Assert.Equal(new[] { "tap command Hi", "tap Hi", "double Hi", "long command Hi" }, seen);
+    }
 }
