@@ -49,4 +49,33 @@ public class ChatTests
         Assert.Empty(chat.Messages);
         Assert.Equal("Hold on", chat.Editor.Text);
     }
+
+    [Fact]
+    public void SendCommandTakesPrecedenceBlankTextIsNotSentAndTheInputViewCanBeHidden()
+    {
+        var chat = OpenChat();
+        var raised = false;
+        SendMessageEventArgs sent = null;
+        chat.SendMessage += (sender, e) => raised = true;
+        chat.SendMessageCommand = new Command<SendMessageEventArgs>(e => sent = e);
+        var input = chat.Descendants().OfType<MessageInputView>().Single();
+        var typingArea = chat.Descendants().OfType<ChatEditorView>().Single();
+
+        chat.Editor.Text = "  \n ";
+        Assert.False(chat.Descendants().OfType<SendMessageView>().Single().IsEnabled);
+        typingArea.EnterKeyPressed = true;
+        typingArea.SendCompleted();
+        Assert.Null(sent);
+
+        chat.Editor.Text = "Hi";
+        typingArea.EnterKeyPressed = true;
+        typingArea.SendCompleted();
+        Assert.Equal("Hi", ((TextMessage)sent.Message).Text);
+        Assert.Same(sent.Message, Assert.Single(chat.Messages));
+        Assert.False(raised);
+        Assert.Equal(string.Empty, chat.Editor.Text);
+
+        chat.ShowMessageInputView = false;
+        Assert.False(input.IsVisible);
+    }
 }
