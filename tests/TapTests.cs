@@ -8,6 +8,15 @@ public class TapTests
 {
     private static void Tap(View view) => view.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(view);
 
+    // The list view stand-in's row that shows the given text, and a tap on it as a platform sends it.
+    internal static View Row(View within, string text) => within.Descendants().OfType<View>().Single(v => v.GestureRecognizers.Count == 2 && v.Descendants().OfType<Label>().Any(l => l.Text == text));
+
+    internal static void TapRow(View within, string text, int taps = 1)
+    {
+        var row = Row(within, text);
+        row.GestureRecognizers.OfType<TapGestureRecognizer>().Single(t => t.NumberOfTapsRequired == taps).SendTapped(row);
+    }
+
     [Fact]
     public void ImageAndCardButtonTapsReachTheChat()
     {
@@ -57,10 +66,8 @@ public class TapTests
         chat.MessageDoubleTapped += (sender, e) => seen.Add("double " + ((TextMessage)e.Message).Text);
         chat.MessageLongPressedCommand = new Command<MessageLongPressedEventArgs>(e => seen.Add("long command " + ((TextMessage)e.Message).Text));
 
-        var row = chat.ChatListView.Descendants().OfType<View>().Single(v => v.GestureRecognizers.Count == 2 && v.Descendants().OfType<Label>().Any(l => l.Text == "Hi"));
-        var taps = row.GestureRecognizers.OfType<TapGestureRecognizer>().ToList();
-        taps.Single(t => t.NumberOfTapsRequired == 1).SendTapped(row);
-        taps.Single(t => t.NumberOfTapsRequired == 2).SendTapped(row);
+        TapRow(chat.ChatListView, "Hi");
+        TapRow(chat.ChatListView, "Hi", 2);
         chat.ChatListView.SendItemHolding(message);
 
         Assert.Equal(new[] { "tap command Hi", "tap Hi", "double Hi", "long command Hi" }, seen);
