@@ -37,4 +37,38 @@ public class InputTests
         Assert.True(question.IsSuggestionViewHiddenAfterSelection);
         Assert.False(row.suggestionListContainer.IsVisible);
     }
+
+    [Fact]
+    public void PickingADateOrTimeInItsRowSendsItFormatted()
+    {
+        System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+        var chat = ChatTests.OpenChat();
+        var bot = new Author { Name = "Bot" };
+        var day = new System.DateTime(2026, 3, 14);
+        var calendarMessage = new CalendarMessage { Author = bot, Text = "When?", DateTime = day };
+        chat.Messages.Add(calendarMessage);
+        var calendar = chat.Descendants().OfType<Syncfusion.SfCalendar.XForms.SfCalendar>().Single();
+        var twenty = calendar.Descendants().OfType<Label>().Single(l => l.Text == "20");
+        twenty.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(twenty);
+        Assert.Equal("Friday, 20 March 2026", ((TextMessage)chat.Messages.Last()).Text);
+        Assert.True(calendarMessage.IsMessageContentHiddenAfterSelection);
+        Assert.False(ConversationTests.IsShown(calendar));
+
+        chat.Messages.Add(new DatePickerMessage { Author = bot, Text = "Date?", SelectedDate = day });
+        var datePicker = chat.Descendants().OfType<DatePickerView>().Single();
+        var count = chat.Messages.Count;
+        datePicker.Date = new System.DateTime(2026, 3, 15);
+        Assert.Equal(count, chat.Messages.Count);
+        datePicker.Focus();
+        datePicker.Date = new System.DateTime(2026, 4, 2);
+        datePicker.Unfocus();
+        Assert.Equal("02 April 2026", ((TextMessage)chat.Messages.Last()).Text);
+        Assert.Contains(chat.Descendants().OfType<DateTimeMessageTemplate>().Single().Descendants().OfType<Label>(), l => l.Text == "02-Apr-2026");
+
+        chat.Messages.Add(new TimePickerMessage { Author = bot, Text = "Time?", SelectedTime = new System.TimeSpan(14, 30, 0) });
+        var timePicker = chat.Descendants().OfType<TimePickerView>().Single();
+        timePicker.Focus();
+        timePicker.Time = new System.TimeSpan(9, 5, 0);
+        Assert.Equal("9:05 AM", ((TextMessage)chat.Messages.Last()).Text);
+    }
 }

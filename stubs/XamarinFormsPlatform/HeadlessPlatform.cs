@@ -70,11 +70,19 @@ namespace Xamarin.Forms.Headless
             public override void Post(SendOrPostCallback callback, object state) => Queue.Add(() => callback(state));
         }
 
+        private static readonly BindablePropertyKey IsFocusedKey = (BindablePropertyKey)typeof(VisualElement).GetField("IsFocusedPropertyKey", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
         private static void Enable(Element element)
         {
             if (element is VisualElement visual)
             {
                 typeof(VisualElement).GetProperty("IsPlatformEnabled", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).SetValue(visual, true);
+                // Focus() and Unfocus() are granted at once, as a device's input would grant them.
+                visual.FocusChangeRequested += (sender, e) =>
+                {
+                    ((IElementController)visual).SetValueFromRenderer(IsFocusedKey, e.Focus);
+                    e.Result = true;
+                };
             }
 
             foreach (var child in element.LogicalChildren)
