@@ -71,4 +71,30 @@ public class InputTests
         timePicker.Time = new System.TimeSpan(9, 5, 0);
         Assert.Equal("9:05 AM", ((TextMessage)chat.Messages.Last()).Text);
     }
+
+    [Fact]
+    public void AttachmentButtonShowsRaisesItsCommandOrEventAndTakesATemplate()
+    {
+        var chat = ChatTests.OpenChat();
+        var content = chat.Descendants().OfType<ContentView>().Single(v => AutomationProperties.GetHelpText(v) == "Attachment Button");
+        var button = (View)content.Parent;
+        Assert.False(ConversationTests.IsShown(content));
+        chat.ShowAttachmentButton = true;
+        Assert.True(ConversationTests.IsShown(content));
+
+        var clicked = 0;
+        object parameter = null;
+        chat.AttachmentButtonClicked += (sender, e) => clicked++;
+        chat.AttachmentButtonCommandParameter = "photos";
+        chat.AttachmentButtonCommand = new Command<string>(p => parameter = p, p => p == "photos");
+        button.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(button);
+        Assert.Equal("photos", parameter);
+        Assert.Equal(0, clicked);
+        chat.AttachmentButtonCommandParameter = "files";
+        button.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(button);
+        Assert.Equal(1, clicked);
+
+        chat.AttachmentButtonTemplate = new DataTemplate(() => new Label { Text = "+" });
+        Assert.Equal("+", ((Label)content.Content).Text);
+    }
 }
