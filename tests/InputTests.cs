@@ -2,6 +2,7 @@ using System.Linq;
 using Syncfusion.XForms.Border;
 using Syncfusion.XForms.Chat;
 using Xamarin.Forms;
+using Xamarin.Forms.Headless;
 using Xunit;
 
 public class InputTests
@@ -96,5 +97,32 @@ public class InputTests
 
         chat.AttachmentButtonTemplate = new DataTemplate(() => new Label { Text = "+" });
         Assert.Equal("+", ((Label)content.Content).Text);
+    }
+
+    [Fact]
+    public void NewMessagesScrollIntoViewAndScrolledReportsTopAndBottom()
+    {
+        var chat = ChatTests.OpenChat();
+        var bot = new Author { Name = "Bot" };
+        var reports = new System.Collections.Generic.List<string>();
+        chat.Scrolled += (sender, e) => reports.Add(e.IsTopReached ? "top" : e.IsBottomReached ? "bottom" : "middle");
+        for (int i = 0; i < 30; i++)
+        {
+            chat.Messages.Add(new TextMessage { Author = bot, Text = "Line " + i });
+        }
+
+        Assert.Equal(0, chat.ChatListView.ScrollView.ScrollY);
+
+        chat.CanAutoScrollToBottom = true;
+        var last = new TextMessage { Author = bot, Text = "Last" };
+        chat.Messages.Add(last);
+        Assert.True(HeadlessPlatform.RunUntil(() => reports.Contains("bottom"), System.TimeSpan.FromSeconds(2)));
+        Assert.Equal(chat.Messages.Count - 1, chat.ChatListView.ScrollRows.LastBodyVisibleLineIndex);
+
+        chat.ScrollToMessage(chat.Messages[10]);
+        Assert.True(HeadlessPlatform.RunUntil(() => reports.Last() == "middle", System.TimeSpan.FromSeconds(2)));
+        Assert.Equal(10, chat.ChatListView.ScrollRows.LastBodyVisibleLineIndex);
+        chat.ScrollToMessage(chat.Messages[0]);
+        Assert.True(HeadlessPlatform.RunUntil(() => reports.Last() == "top", System.TimeSpan.FromSeconds(2)));
     }
 }
