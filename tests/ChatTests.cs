@@ -4,6 +4,9 @@ using Xamarin.Forms;
 using Xamarin.Forms.Headless;
 using Xunit;
 
+// Xamarin.Forms keeps one application and one screen thread, so the tests take turns.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class ChatTests
 {
     internal static MilaTra OpenChat()
