@@ -39,6 +39,12 @@ namespace Xamarin.Forms.Headless
         {
             SynchronizationContext.SetSynchronizationContext(MainLoop);
             Enable(page);
+            foreach (var element in page.Descendants())
+            {
+                Enable(element);
+            }
+
+            // Raised for each element of an added subtree, so each is enabled once.
             page.DescendantAdded += (sender, e) => Enable(e.Element);
             page.Layout(new Rectangle(0, 0, width, height));
         }
@@ -50,7 +56,8 @@ namespace Xamarin.Forms.Headless
             var end = DateTime.UtcNow + timeout;
             while (!done())
             {
-                if (!MainLoop.Queue.TryTake(out var work, end - DateTime.UtcNow > TimeSpan.Zero ? end - DateTime.UtcNow : TimeSpan.Zero))
+                var left = end - DateTime.UtcNow;
+                if (!MainLoop.Queue.TryTake(out var work, left > TimeSpan.Zero ? left : TimeSpan.Zero))
                 {
                     return false;
                 }
@@ -83,11 +90,6 @@ namespace Xamarin.Forms.Headless
                     ((IElementController)visual).SetValueFromRenderer(IsFocusedKey, e.Focus);
                     e.Result = true;
                 };
-            }
-
-            foreach (var child in element.LogicalChildren)
-            {
-                Enable(child);
             }
         }
 
