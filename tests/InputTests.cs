@@ -50,7 +50,7 @@ public class InputTests
         chat.Messages.Add(calendarMessage);
         var calendar = chat.Descendants().OfType<Syncfusion.SfCalendar.XForms.SfCalendar>().Single();
         var twenty = calendar.Descendants().OfType<Label>().Single(l => l.Text == "20");
-        twenty.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(twenty);
+        TapTests.Tap(twenty);
         Assert.Equal("Friday, 20 March 2026", ((TextMessage)chat.Messages.Last()).Text);
         Assert.True(calendarMessage.IsMessageContentHiddenAfterSelection);
         Assert.False(ConversationTests.IsShown(calendar));
@@ -88,11 +88,11 @@ public class InputTests
         chat.AttachmentButtonClicked += (sender, e) => clicked++;
         chat.AttachmentButtonCommandParameter = "photos";
         chat.AttachmentButtonCommand = new Command<string>(p => parameter = p, p => p == "photos");
-        button.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(button);
+        TapTests.Tap(button);
         Assert.Equal("photos", parameter);
         Assert.Equal(0, clicked);
         chat.AttachmentButtonCommandParameter = "files";
-        button.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(button);
+        TapTests.Tap(button);
         Assert.Equal(1, clicked);
 
         chat.AttachmentButtonTemplate = new DataTemplate(() => new Label { Text = "+" });

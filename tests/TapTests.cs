@@ -6,7 +6,7 @@ using Xunit;
 
 public class TapTests
 {
-    private static void Tap(View view) => view.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(view);
+    internal static void Tap(View view) => view.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(view);
 
     // The list view stand-in's row that shows the given text, and a tap on it as a platform sends it.
     internal static View Row(View within, string text) => within.Descendants().OfType<View>().Single(v => v.GestureRecognizers.Count == 2 && v.Descendants().OfType<Label>().Any(l => l.Text == text));
