@@ -1,0 +1,41 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using Syncfusion.DataSource.Extensions;
+using Syncfusion.XForms.Chat;
+using Xamarin.Forms;
+using Xunit;
+
+public class ListFeatureTests
+{
+    private static readonly Author Bot = new Author { Name = "Bot" };
+
+    [Fact]
+    public void TimeBreaksHeadEachDayWithTheTodayMarkerAndCanBeStickyOrTemplated()
+    {
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        var chat = ChatTests.OpenChat();
+        chat.ShowTimeBreak = true;
+        chat.Messages.Add(new TextMessage { Author = Bot, Text = "Now" });
+        chat.Messages.Add(new TextMessage { Author = Bot, Text = "Then", DateTime = new DateTime(2026, 1, 2, 9, 0, 0) });
+
+        // The platform label renderers show the TODAY marker as the resources' "Today".
+        Assert.Equal(new[] { "02 January 2026", "TODAY" }, chat.ChatListView.Descendants().OfType<LocalizationLabel>().Select(label => label.Text));
+        Assert.True(chat.ChatListView.IsStickyGroupHeader);
+        chat.StickyTimeBreak = false;
+        Assert.False(chat.ChatListView.IsStickyGroupHeader);
+
+        chat.TimeBreakTemplate = new DataTemplate(() =>
+        {
+            var label = new Label();
+            label.SetBinding(Label.TextProperty, "Key");
+            return label;
+        });
+        chat.Messages.Add(new TextMessage { Author = Bot, Text = "Before", DateTime = new DateTime(2025, 12, 31) });
+        Assert.Empty(chat.ChatListView.Descendants().OfType<LocalizationLabel>());
+        Assert.Equal(new[] { "31/12/2025", "2/1/2026", DateTime.Now.ToString("d/M/yyyy") }, chat.ChatListView.Descendants().OfType<Label>().Where(label => label.BindingContext is GroupResult).Select(label => label.Text));
+
+        chat.ShowTimeBreak = false;
+        Assert.DoesNotContain(chat.ChatListView.Descendants().OfType<Label>(), label => label.BindingContext is GroupResult);
+    }
+}
