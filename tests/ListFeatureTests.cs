@@ -2,8 +2,10 @@ using System;
 using System.Globalization;
 using System.Linq;
 using Syncfusion.DataSource.Extensions;
+using Syncfusion.XForms.AvatarView;
 using Syncfusion.XForms.Chat;
 using Xamarin.Forms;
+using Xamarin.Forms.Headless;
 using Xunit;
 
 public class ListFeatureTests
@@ -37,5 +39,33 @@ public class ListFeatureTests
 
         chat.ShowTimeBreak = false;
         Assert.DoesNotContain(chat.ChatListView.Descendants().OfType<Label>(), label => label.BindingContext is GroupResult);
+    }
+
+    [Fact]
+    public void TypingIndicatorShowsItsAuthorsAvatarsAndTextAtItsHeight()
+    {
+        var chat = ChatTests.OpenChat();
+        var ann = new Author { Name = "Ann Lee", Avatar = ImageSource.FromFile("ann.png") };
+        chat.TypingIndicator = new ChatTypingIndicator { Text = "Ann is typing", Authors = { ann } };
+        chat.TypingIndicatorViewHeight = 40;
+        chat.ShowTypingIndicator = true;
+        var view = chat.TypingIndicatorView;
+        var avatar = view.Descendants().OfType<SfAvatarView>().Single();
+
+        Assert.NotNull(ConversationTests.ShownLabel(view, "Ann is typing"));
+        Assert.Equal(ann.Avatar, avatar.Descendants().OfType<Image>().Single().Source);
+        chat.ForceLayout();
+        Assert.Equal(40, view.Height);
+
+        chat.TypingIndicator.Authors.Add(new Author { Name = "Bob Stone" });
+        chat.TypingIndicator.Text = "Ann and Bob are typing";
+        Assert.Equal(ann.Avatar, avatar.Descendants().OfType<Image>().Single().Source);
+        Assert.Equal("BS", avatar.Descendants().OfType<Label>().Single().Text);
+        Assert.NotNull(ConversationTests.ShownLabel(view, "Ann and Bob are typing"));
+        chat.TypingIndicator.AvatarViewType = AvatarViewType.Text;
+        Assert.Equal(new[] { "AL", "BS" }, avatar.Descendants().OfType<Label>().Select(label => label.Text));
+
+        chat.ShowTypingIndicator = false;
+        Assert.True(HeadlessPlatform.RunUntil(() => !ConversationTests.IsShown(avatar), TimeSpan.FromSeconds(5)));
     }
 }

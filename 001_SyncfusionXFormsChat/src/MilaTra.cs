@@ -1182,7 +1182,7 @@ namespace Syncfusion.XForms.Chat
         {
             get { return (double)GetValue(TypingIndicatorViewHeightProperty); }
             // Default 20; OnTypingIndicatorViewHeightChanged copies it to the typing-indicator
-            // view's HeightRequest.
+            // view's HeightRequest and the list's footer size.
             set { SetValue(TypingIndicatorViewHeightProperty, value); }
         }
 
@@ -1913,7 +1913,7 @@ namespace Syncfusion.XForms.Chat
         }
 
         /// <summary>
-        /// Copies the new height onto the typing-indicator view's HeightRequest.
+        /// Copies the new height onto the typing-indicator view's HeightRequest and the list's footer size.
         /// </summary>
         private static void OnTypingIndicatorViewHeightChanged(BindableObject bindable, object oldValue, object newValue)
         {
@@ -1921,6 +1921,7 @@ namespace Syncfusion.XForms.Chat
             if (newValue != null)
             {
                 milaTra.TypingIndicatorView.HeightRequest = (double)newValue;
+                milaTra.ChatListView.FooterSize = (double)newValue;
             }
         }
         /// <summary>
