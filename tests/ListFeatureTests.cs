@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using Syncfusion.DataSource.Extensions;
+using Syncfusion.ListView.XForms;
 using Syncfusion.XForms.AvatarView;
 using Syncfusion.XForms.Chat;
 using Xamarin.Forms;
@@ -67,5 +68,76 @@ public class ListFeatureTests
 
         chat.ShowTypingIndicator = false;
         Assert.True(HeadlessPlatform.RunUntil(() => !ConversationTests.IsShown(avatar), TimeSpan.FromSeconds(5)));
+    }
+
+    private static MilaTra OpenChatWithLines(int count)
+    {
+        var chat = ChatTests.OpenChat();
+        for (int i = 0; i < count; i++)
+        {
+            chat.Messages.Add(new TextMessage { Author = Bot, Text = "Line " + i });
+        }
+
+        return chat;
+    }
+
+    private static double ShownAt(MilaTra chat, string text) => TapTests.Row(chat.ChatListView, text).Y - chat.ChatListView.ScrollView.ScrollY;
+
+    [Fact]
+    public void AutoLoadMoreRunsItsCommandWhenScrolledToTheTopAndKeepsTheShownMessageInPlace()
+    {
+        var chat = OpenChatWithLines(20);
+        var parameters = new System.Collections.Generic.List<object>();
+        chat.LoadMoreCommandParameter = "older";
+        chat.LoadMoreCommand = new Command(parameter =>
+        {
+            parameters.Add(parameter);
+            for (int i = 1; i <= 5; i++)
+            {
+                chat.Messages.Insert(0, new TextMessage { Author = Bot, Text = "Older " + i });
+            }
+
+            chat.IsBusy = false;
+        });
+        chat.LoadMoreBehavior = LoadMoreOption.Auto;
+        Assert.True(ConversationTests.IsShown(chat.ChatListView.Descendants().OfType<LoadMoreIndicator>().Single()));
+        Assert.Empty(parameters);
+
+        chat.ChatListView.ScrollTo(600, false);
+        double shownAt = ShownAt(chat, "Line 0") + 600;
+        chat.ChatListView.ScrollTo(0, false);
+        Assert.Equal(new object[] { "older" }, parameters);
+        Assert.Equal(shownAt, ShownAt(chat, "Line 0"), 1);
+        Assert.Equal("Older 5", ((TextMessage)chat.Messages[0]).Text);
+
+        chat.LoadMoreBehavior = LoadMoreOption.None;
+        Assert.Empty(chat.ChatListView.Descendants().OfType<LoadMoreIndicator>());
+        Assert.Equal(shownAt, ShownAt(chat, "Line 0"), 1);
+    }
+
+    [Fact]
+    public void ManualLoadMoreShowsItsButtonUntilBusyAndRunsTheCommandWhenTapped()
+    {
+        var chat = OpenChatWithLines(3);
+        object received = null;
+        chat.LoadMoreCommandParameter = "page 2";
+        chat.LoadMoreCommand = new Command(parameter => received = parameter);
+        chat.LoadMoreBehavior = LoadMoreOption.Manual;
+        var button = ConversationTests.ShownLabel(chat.ChatListView, "LOAD MORE");
+        Assert.False(ConversationTests.IsShown(chat.ChatListView.Descendants().OfType<LoadMoreIndicator>().Single()));
+
+        TapTests.TapRow(chat.ChatListView, "LOAD MORE");
+        Assert.Equal("page 2", received);
+        chat.IsBusy = true;
+        Assert.False(ConversationTests.IsShown(button));
+        Assert.True(ConversationTests.IsShown(chat.ChatListView.Descendants().OfType<LoadMoreIndicator>().Single()));
+        received = null;
+        TapTests.TapRow(chat.ChatListView, "LOAD MORE");
+        Assert.Null(received);
+
+        chat.IsBusy = false;
+        Assert.True(ConversationTests.IsShown(button));
+        chat.LoadMoreBehavior = LoadMoreOption.None;
+        Assert.Null(ConversationTests.ShownLabel(chat.ChatListView, "LOAD MORE"));
     }
 }

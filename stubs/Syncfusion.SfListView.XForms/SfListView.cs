@@ -108,6 +108,8 @@ namespace Syncfusion.ListView.XForms
     {
         private bool visibility;
 
+        internal DataTemplate Template { get; set; }
+
         public bool Visibility
         {
             get
@@ -577,8 +579,14 @@ namespace Syncfusion.ListView.XForms
             var rows = new List<View>();
             if (HeaderTemplate != null)
             {
+                // The header keeps its view while its template stays, as rows keep theirs.
                 var header = container.Children.OfType<HeaderItem>().FirstOrDefault() ?? new HeaderItem();
-                header.Content = CreateView(HeaderTemplate, BindingContext);
+                if (header.Template != HeaderTemplate)
+                {
+                    header.Template = HeaderTemplate;
+                    header.Content = CreateView(HeaderTemplate, BindingContext);
+                }
+
                 rows.Add(header);
             }
 
