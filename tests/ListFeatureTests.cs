@@ -140,4 +140,41 @@ public class ListFeatureTests
         chat.LoadMoreBehavior = LoadMoreOption.None;
         Assert.Null(ConversationTests.ShownLabel(chat.ChatListView, "LOAD MORE"));
     }
+
+    [Fact]
+    public void SwipingShowsTheSideTemplateUpToTheMaximumOffsetUnlessCancelled()
+    {
+        var chat = ChatTests.OpenChat();
+        var message = new TextMessage { Author = Bot, Text = "Swipe me" };
+        chat.Messages.Add(message);
+        var seen = new System.Collections.Generic.List<string>();
+        bool cancel = false;
+        chat.SwipeStarted += (sender, e) => { seen.Add("started " + e.SwipeDirection); e.Cancel = cancel; };
+        chat.Swiping += (sender, e) => seen.Add("swiping " + e.SwipeOffSet);
+        chat.SwipeEnded += (sender, e) => seen.Add("ended " + e.SwipeDirection + " " + e.SwipeOffSet + " " + ((TextMessage)e.Message).Text);
+        chat.LeftSwipeViewTemplate = new DataTemplate(() => new Label { Text = "Reply" });
+        chat.RightSwipeViewTemplate = new DataTemplate(() => new Label { Text = "Delete" });
+        chat.ChatListView.SendSwipe(message, 80);
+        Assert.Empty(seen);
+
+        chat.AllowSwiping = true;
+        chat.MaxSwipeOffset = 60;
+        chat.ChatListView.SendSwipe(message, 80);
+        Assert.Equal(new[] { "started Right", "swiping 60", "ended Right 60 Swipe me" }, seen);
+        Assert.NotNull(ConversationTests.ShownLabel(chat.ChatListView, "Reply"));
+        Assert.Equal(60, chat.Descendants().OfType<BaseMessageTemplate>().Single().TranslationX);
+
+        chat.ChatListView.SendSwipe(message, -30);
+        Assert.Null(ConversationTests.ShownLabel(chat.ChatListView, "Reply"));
+        Assert.NotNull(ConversationTests.ShownLabel(chat.ChatListView, "Delete"));
+        chat.ResetSwipeOffset();
+        Assert.Null(ConversationTests.ShownLabel(chat.ChatListView, "Delete"));
+        Assert.Equal(0, chat.Descendants().OfType<BaseMessageTemplate>().Single().TranslationX);
+
+        seen.Clear();
+        cancel = true;
+        chat.ChatListView.SendSwipe(message, 80);
+        Assert.Equal(new[] { "started Right" }, seen);
+        Assert.Null(ConversationTests.ShownLabel(chat.ChatListView, "Reply"));
+    }
 }

@@ -134,7 +134,19 @@ namespace Syncfusion.ListView.XForms
 
         internal ItemType ItemType { get; set; }
 
-        internal View SwipeView { get; set; }
+        private View itemView;
+
+        // The swiped item slides aside over its swipe view, which the row shows beneath it; reset
+        // puts the item back alone.
+        internal void ShowSwipe(View swipeView, double translation)
+        {
+            var item = itemView ?? Content;
+            Content = null;
+            (item.Parent as Grid)?.Children.Remove(item);
+            item.TranslationX = translation;
+            Content = swipeView == null ? item : new Grid { Children = { swipeView, item } };
+            itemView = swipeView == null ? null : item;
+        }
     }
 
     // Stacks the rows and records where each line starts.
@@ -406,8 +418,7 @@ namespace Syncfusion.ListView.XForms
         {
             if (swipedRow != null)
             {
-                swipedRow.SwipeView = null;
-                swipedRow.TranslationX = 0;
+                swipedRow.ShowSwipe(null, 0);
                 swipedRow = null;
             }
         }
@@ -451,8 +462,14 @@ namespace Syncfusion.ListView.XForms
             }
 
             var template = direction == SwipeDirection.Right ? LeftSwipeTemplate : RightSwipeTemplate;
-            row.SwipeView = CreateView(template, itemData);
-            row.TranslationX = direction == SwipeDirection.Right ? offset : -offset;
+            var swipeView = CreateView(template, itemData);
+            if (swipeView != null)
+            {
+                swipeView.WidthRequest = offset;
+                swipeView.HorizontalOptions = direction == SwipeDirection.Right ? LayoutOptions.Start : LayoutOptions.End;
+            }
+
+            row.ShowSwipe(swipeView, direction == SwipeDirection.Right ? offset : -offset);
             swipedRow = row;
             SwipeEnded?.Invoke(this, new SwipeEndedEventArgs { ItemData = itemData, SwipeDirection = direction, SwipeOffset = offset });
         }
