@@ -21,4 +21,20 @@ public class ThemeTests
         Assert.Equal(Color.Red, text.TextColor);
         Assert.Equal(Color.Black, chat.BackgroundColor);
     }
+
+    [Fact]
+    public void WithNoPlatformResourcesTheSharedViewsLeaveTodayAndThePlaceholderToThePlatform()
+    {
+        var chat = ChatTests.OpenChat();
+        chat.ShowTimeBreak = true;
+        chat.Messages.Add(new TextMessage { Author = new Author { Name = "Bot" }, Text = "Now" });
+        var label = chat.ChatListView.Descendants().OfType<LocalizationLabel>().Single();
+
+        // The platform's label and editor renderers read "Today" and "Type a message" from
+        // ChatResourceManager.Manager, or from their own resources while it is unset.
+        Assert.Null(ChatResourceManager.Manager);
+        Assert.Equal("TODAY", label.Text);
+        Assert.Null(((Label)label).Text);
+        Assert.Null(chat.Editor.Placeholder);
+    }
 }
