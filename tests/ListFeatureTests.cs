@@ -177,4 +177,35 @@ public class ListFeatureTests
         Assert.Equal(new[] { "started Right" }, seen);
         Assert.Null(ConversationTests.ShownLabel(chat.ChatListView, "Reply"));
     }
+
+    [Fact]
+    public void DisposeReleasesTheViewsAndCollectionsOnceAndStopsListening()
+    {
+        var chat = OpenChatWithLines(2);
+        var messages = chat.Messages;
+        var list = chat.ChatListView;
+        var suggestions = new ChatSuggestions { Items = { new Suggestion { Text = "Yes" } } };
+        chat.Suggestions = suggestions;
+        var typing = chat.TypingIndicator;
+        typing.Authors.Add(Bot);
+        int tapped = 0;
+        chat.MessageTapped += (sender, e) => tapped++;
+        var row = TapTests.Row(list, "Line 0");
+
+        chat.Dispose();
+        Assert.Null(chat.Messages);
+        Assert.Empty(messages);
+        Assert.Empty(suggestions.Items);
+        Assert.Empty(typing.Authors);
+        Assert.Null(chat.ChatListView);
+        Assert.Empty(((Grid)chat.Content).Children);
+        Assert.DoesNotContain(list.Descendants().OfType<Label>(), label => label.Text == "Line 0");
+        row.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(row);
+        Assert.Equal(0, tapped);
+        messages.Add(new TextMessage { Author = Bot, Text = "Late" });
+        Assert.DoesNotContain(list.Descendants().OfType<Label>(), label => label.Text == "Late");
+
+        chat.Dispose();
+        Assert.Null(chat.ChatListView);
+    }
 }

@@ -2128,7 +2128,8 @@ namespace Syncfusion.XForms.Chat
         }
 
         /// <summary>
-        /// Visibility is decided only from the item count at assignment time.
+        /// Visibility is decided only from the item count at assignment time; Dispose drops the
+        /// footer before it clears the suggestions.
         /// </summary>
         private static void OnSuggestionsChanged(BindableObject bindable, object oldValue, object newValue)
         {
@@ -2136,11 +2137,11 @@ namespace Syncfusion.XForms.Chat
             var chatSuggestions = newValue as ChatSuggestions;
             if (chatSuggestions != null && chatSuggestions.Items.Count > 0)
             {
-                milaTra.FooterView.ChangeSuggestionListVisibilty(true);
+                milaTra.FooterView?.ChangeSuggestionListVisibilty(true);
             }
             else
             {
-                milaTra.FooterView.ChangeSuggestionListVisibilty(false);
+                milaTra.FooterView?.ChangeSuggestionListVisibilty(false);
             }
         }
 
