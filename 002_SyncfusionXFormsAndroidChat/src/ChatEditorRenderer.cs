@@ -14,6 +14,8 @@ using Xamarin.Forms.Platform.Android;
 using Syncfusion.XForms.Android.Chat;
 using static Android.Widget.TextView;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Syncfusion.XForms.Chat.ChatEditorView), typeof(Syncfusion.XForms.Android.Chat.ChatEditorRenderer))]
+
 namespace Syncfusion.XForms.Android.Chat
 {
     /// <summary>

@@ -10,6 +10,8 @@ using Syncfusion.XForms.Chat;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Syncfusion.XForms.Chat.MilaTra), typeof(Syncfusion.XForms.Android.Chat.MilaTraControlRenderer))]
+
 namespace Syncfusion.XForms.Android.Chat
 {
     /// <summary>

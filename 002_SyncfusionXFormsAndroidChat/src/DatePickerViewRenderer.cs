@@ -6,6 +6,8 @@ using Android.Views.InputMethods;
 using Xamarin.Forms.Platform.Android;
 using Syncfusion.XForms.Chat;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Syncfusion.XForms.Chat.DatePickerView), typeof(Syncfusion.XForms.Android.Chat.DatePickerViewRenderer))]
+
 namespace Syncfusion.XForms.Android.Chat
 {
     /// <summary>

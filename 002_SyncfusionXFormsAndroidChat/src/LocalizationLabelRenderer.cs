@@ -7,6 +7,8 @@ using Syncfusion.XForms.Android.Chat;
 using Syncfusion.XForms.Chat;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Syncfusion.XForms.Chat.LocalizationLabel), typeof(Syncfusion.XForms.Android.Chat.LocalizationLabelRenderer))]
+
 namespace Syncfusion.XForms.Android.Chat
 {
     /// <summary>

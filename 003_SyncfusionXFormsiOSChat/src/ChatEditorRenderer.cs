@@ -9,6 +9,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 using Syncfusion.XForms.Chat;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Syncfusion.XForms.Chat.ChatEditorView), typeof(Syncfusion.XForms.iOS.Chat.ChatEditorRenderer))]
+
 namespace Syncfusion.XForms.iOS.Chat
 {
 	/// <summary>

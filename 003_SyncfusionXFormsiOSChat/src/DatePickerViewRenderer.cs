@@ -10,6 +10,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 using Syncfusion.XForms.Chat;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Syncfusion.XForms.Chat.DatePickerView), typeof(Syncfusion.XForms.iOS.Chat.DatePickerViewRenderer))]
+
 namespace Syncfusion.XForms.iOS.Chat
 {
     /// <summary>

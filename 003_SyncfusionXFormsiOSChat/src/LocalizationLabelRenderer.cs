@@ -3,6 +3,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 using Syncfusion.XForms.Chat;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Syncfusion.XForms.Chat.LocalizationLabel), typeof(Syncfusion.XForms.iOS.Chat.LocalizationLabelRenderer))]
+
 namespace Syncfusion.XForms.iOS.Chat
 {
     /// <summary>

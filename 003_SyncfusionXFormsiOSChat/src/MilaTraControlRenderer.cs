@@ -5,6 +5,8 @@ using Syncfusion.XForms.Chat;
 using Xamarin.Forms.Platform.iOS;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Syncfusion.XForms.Chat.MilaTra), typeof(Syncfusion.XForms.iOS.Chat.MilaTraControlRenderer))]
+
 namespace Syncfusion.XForms.iOS.Chat
 {
     /// <summary>

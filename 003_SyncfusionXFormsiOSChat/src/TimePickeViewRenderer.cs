@@ -8,6 +8,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 using Syncfusion.XForms.Chat;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Syncfusion.XForms.Chat.TimePickerView), typeof(Syncfusion.XForms.iOS.Chat.TimePickeViewRenderer))]
+
 namespace Syncfusion.XForms.iOS.Chat
 {
     /// <summary>

@@ -9,6 +9,8 @@ using Xamarin.Forms.Platform.UWP;
 using EditorAutoSizeOption = Xamarin.Forms.EditorAutoSizeOption;
 using Window = Windows.UI.Xaml.Window;
 
+[assembly: Xamarin.Forms.Platform.UWP.ExportRenderer(typeof(Syncfusion.XForms.Chat.ChatEditorView), typeof(Syncfusion.XForms.UWP.Chat.ChatEditorRenderer))]
+
 namespace Syncfusion.XForms.UWP.Chat
 {
     internal class ChatEditorRenderer : Xamarin.Forms.Platform.UWP.EditorRenderer
@@ -17,6 +19,46 @@ namespace Syncfusion.XForms.UWP.Chat
         private bool isPointInside;
         private bool editorGotFocused;
         private MilaTra chat;
+
+        /// <summary>
+        /// Localizes the placeholder and wires the key, focus and window pointer handlers below once
+        /// per control.
+        /// </summary>
+        protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.Editor> e)
+        {
+            base.OnElementChanged(e);
+            MilaTraResources.ResourceManager = ChatResourceManager.Manager;
+            if (Control != null && e.OldElement == null)
+            {
+                Element.Placeholder = MilaTraResources.Type_a_Message;
+                Control.PreviewKeyDown += OnControlPreviewKeyDown;
+                Control.GotFocus += Control_GotFocus;
+                Control.LosingFocus += OnControlLosingFocus;
+                Window.Current.CoreWindow.PointerPressed += CoreWindow_PointerPressed;
+            }
+        }
+
+        /// <summary>
+        /// Unhooks the handlers once; the window's pointer handler would otherwise outlive the
+        /// editor.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (!alreadyDisposed)
+            {
+                if (disposing && Control != null)
+                {
+                    Control.PreviewKeyDown -= OnControlPreviewKeyDown;
+                    Control.GotFocus -= Control_GotFocus;
+                    Control.LosingFocus -= OnControlLosingFocus;
+                    Window.Current.CoreWindow.PointerPressed -= CoreWindow_PointerPressed;
+                }
+
+                alreadyDisposed = true;
+            }
+
+            base.Dispose(disposing);
+        }
 
         /// <inheritdoc/>
         protected override void OnElementPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)

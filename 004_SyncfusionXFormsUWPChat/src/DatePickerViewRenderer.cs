@@ -2,6 +2,8 @@ using System;
 using Syncfusion.XForms.Chat;
 using Windows.UI.Xaml.Controls;
 
+[assembly: Xamarin.Forms.Platform.UWP.ExportRenderer(typeof(Syncfusion.XForms.Chat.DatePickerView), typeof(Syncfusion.XForms.UWP.Chat.DatePickerViewRenderer))]
+
 namespace Syncfusion.XForms.UWP.Chat
 {
     internal class DatePickerViewRenderer : Xamarin.Forms.Platform.UWP.DatePickerRenderer

@@ -4,6 +4,8 @@ using Windows.UI.Xaml;
 using Windows.UI.Xaml.Input;
 using Windows.UI.Xaml.Media;
 
+[assembly: Xamarin.Forms.Platform.UWP.ExportRenderer(typeof(Syncfusion.XForms.Chat.HyperlinkLabel), typeof(Syncfusion.XForms.UWP.Chat.HyperlinkLabelRenderer))]
+
 namespace Syncfusion.XForms.UWP.Chat
 {
     internal class HyperlinkLabelRenderer : Xamarin.Forms.Platform.UWP.LabelRenderer

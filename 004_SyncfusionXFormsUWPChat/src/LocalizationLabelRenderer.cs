@@ -2,6 +2,8 @@ using System.ComponentModel;
 using Syncfusion.XForms.Chat;
 using Xamarin.Forms.Platform.UWP;
 
+[assembly: Xamarin.Forms.Platform.UWP.ExportRenderer(typeof(Syncfusion.XForms.Chat.LocalizationLabel), typeof(Syncfusion.XForms.UWP.Chat.LocalizationLabelRenderer))]
+
 namespace Syncfusion.XForms.UWP.Chat
 {
     /// <summary>

@@ -3,6 +3,8 @@ using System.Globalization;
 using Syncfusion.XForms.Chat;
 using Windows.UI.Xaml.Controls;
 
+[assembly: Xamarin.Forms.Platform.UWP.ExportRenderer(typeof(Syncfusion.XForms.Chat.TimePickerView), typeof(Syncfusion.XForms.UWP.Chat.TimePickerViewRenderer))]
+
 namespace Syncfusion.XForms.UWP.Chat
 {
     internal class TimePickerViewRenderer : Xamarin.Forms.Platform.UWP.TimePickerRenderer
