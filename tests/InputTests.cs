@@ -102,14 +102,10 @@ public class InputTests
     [Fact]
     public void NewMessagesScrollIntoViewAndScrolledReportsTopAndBottom()
     {
-        var chat = ChatTests.OpenChat();
+        var chat = ListFeatureTests.OpenChatWithLines(30);
         var bot = new Author { Name = "Bot" };
         var reports = new System.Collections.Generic.List<string>();
         chat.Scrolled += (sender, e) => reports.Add(e.IsTopReached ? "top" : e.IsBottomReached ? "bottom" : "middle");
-        for (int i = 0; i < 30; i++)
-        {
-            chat.Messages.Add(new TextMessage { Author = bot, Text = "Line " + i });
-        }
 
         Assert.Equal(0, chat.ChatListView.ScrollView.ScrollY);
 

@@ -70,7 +70,7 @@ public class ListFeatureTests
         Assert.True(HeadlessPlatform.RunUntil(() => !ConversationTests.IsShown(avatar), TimeSpan.FromSeconds(5)));
     }
 
-    private static MilaTra OpenChatWithLines(int count)
+    internal static MilaTra OpenChatWithLines(int count)
     {
         var chat = ChatTests.OpenChat();
         for (int i = 0; i < count; i++)
