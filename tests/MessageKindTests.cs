@@ -59,6 +59,7 @@ public class MessageKindTests
         using var plain = ServePage("<html><head><title>Hotels</title></head></html>", out var hotelsUrl);
         var day = new DateTime(2026, 3, 14);
         chat.Messages.Add(new ImageMessage { Author = bot, Text = "Look", Source = ImageSource.FromFile("plane.png") });
+        chat.Messages.Add(new ImageMessage { Author = chat.CurrentUser, Source = ImageSource.FromFile("car.png") });
         chat.Messages.Add(new HyperlinkMessage { Author = bot, Text = "See", Url = tripsUrl });
         chat.Messages.Add(new HyperlinkMessage { Author = chat.CurrentUser, Text = "Also", Url = hotelsUrl });
         chat.Messages.Add(new CardMessage { Author = bot, Text = "Pick", Cards = { new Card { Title = "Rome", Subtitle = "Italy", Description = "Old", Image = ImageSource.FromFile("rome.png"), Buttons = { new CardButton { Title = "Go", Value = "Rome" } } } } });
@@ -68,6 +69,12 @@ public class MessageKindTests
 
         var image = chat.Descendants().OfType<ImageMessageTemplate>().Single();
         Assert.Equal("plane.png", ((FileImageSource)image.Descendants().OfType<ChatImageView>().Single().Descendants().OfType<Image>().Single().Source).File);
+        foreach (var imageRow in new View[] { image, chat.Descendants().OfType<OutgoingImageMessageTemplate>().Single() })
+        {
+            var shown = imageRow.Descendants().OfType<ChatImageView>().Single().Image;
+            Assert.Equal(chat.ChatListView.Width * 0.544, shown.WidthRequest, 3);
+            Assert.Equal(chat.ChatListView.Height * 0.25, shown.HeightRequest, 3);
+        }
 
         var incomingLink = chat.Descendants().OfType<HyperlinkMessageTemplate>().Single();
         var outgoingLink = chat.Descendants().OfType<OutgoingHyperlinkMessageTemplate>().Single();

@@ -491,6 +491,19 @@ namespace Syncfusion.ListView.XForms
             return new SizeRequest(new Size(double.IsInfinity(widthConstraint) ? size.Width : widthConstraint, Math.Min(size.Height, heightConstraint)));
         }
 
+        // As on a device, the list is laid out only once its page gives it a size: until then an
+        // added child just invalidates its measure instead of forcing a layout at -1 x -1.
+        protected override void InvalidateLayout()
+        {
+            if (Width < 0 || Height < 0)
+            {
+                InvalidateMeasure();
+                return;
+            }
+
+            base.InvalidateLayout();
+        }
+
         protected override void LayoutChildren(double x, double y, double width, double height)
         {
             double footer = stickyFooter != null ? FooterSize : 0;
