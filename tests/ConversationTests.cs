@@ -42,7 +42,12 @@ public class ConversationTests
         chat.MessageShape = MessageShape.TearDrop;
         chat.MessageSpacing = 10;
         var lines = new ObservableCollection<Line> { new Line { Who = "bot", Said = "Hello" }, new Line { Who = "me", Said = "Hi" } };
+        var early = new ObservableCollection<Line>();
+        chat.ItemsSource = early;
+        early.Add(new Line { Who = "bot", Said = "Early" });
+        Assert.Empty(chat.Messages);
         chat.ItemsSourceConverter = new LineConverter();
+        Assert.Equal("Early", ((ITextMessage)Assert.Single(chat.Messages)).Text);
         chat.ItemsSource = lines;
 
         Assert.Equal(new[] { "Hello", "Hi" }, chat.Messages.Select(m => ((ITextMessage)m).Text));

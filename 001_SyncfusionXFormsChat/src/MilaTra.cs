@@ -2211,8 +2211,9 @@ namespace Syncfusion.XForms.Chat
         }
 
         /// <summary>
-        /// Mirrors data-source changes into Messages. Added items are converted and appended at the
-        /// end, whatever their source index. Removed items are matched by MessageBase.Data
+        /// Mirrors data-source changes into Messages. Without a converter, added and replaced items
+        /// wait for one (see OnItemsSourceConverterChanged). Added items are converted and appended
+        /// at the end, whatever their source index. Removed items are matched by MessageBase.Data
         /// equality, first match only, and items with no match are skipped. Replace writes the
         /// first new item at the old index, so it expects Messages and the source to share
         /// positions.
@@ -2221,7 +2222,7 @@ namespace Syncfusion.XForms.Chat
         {
             switch (e.Action)
             {
-                case NotifyCollectionChangedAction.Add:
+                case NotifyCollectionChangedAction.Add when ItemsSourceConverter != null:
                     isItemsSourceChanging = true;
                     foreach (var item in e.NewItems)
                     {
@@ -2241,7 +2242,7 @@ namespace Syncfusion.XForms.Chat
                     }
                     isItemsSourceChanging = false;
                     break;
-                case NotifyCollectionChangedAction.Replace:
+                case NotifyCollectionChangedAction.Replace when ItemsSourceConverter != null:
                     isItemsSourceChanging = true;
                     Messages[e.OldStartingIndex] = ItemsSourceConverter.ConvertToChatMessage(e.NewItems[0], this);
                     isItemsSourceChanging = false;
