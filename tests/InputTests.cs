@@ -55,7 +55,8 @@ public class InputTests
         Assert.True(calendarMessage.IsMessageContentHiddenAfterSelection);
         Assert.False(ConversationTests.IsShown(calendar));
 
-        chat.Messages.Add(new DatePickerMessage { Author = bot, Text = "Date?", SelectedDate = day });
+        var dateMessage = new DatePickerMessage { Author = bot, Text = "Date?", SelectedDate = day };
+        chat.Messages.Add(dateMessage);
         var datePicker = chat.Descendants().OfType<DatePickerView>().Single();
         var count = chat.Messages.Count;
         datePicker.Date = new System.DateTime(2026, 3, 15);
@@ -64,6 +65,7 @@ public class InputTests
         datePicker.Date = new System.DateTime(2026, 4, 2);
         datePicker.Unfocus();
         Assert.Equal("02 April 2026", ((TextMessage)chat.Messages.Last()).Text);
+        Assert.True(dateMessage.IsMessageContentHiddenAfterSelection);
         Assert.Contains(chat.Descendants().OfType<DateTimeMessageTemplate>().Single().Descendants().OfType<Label>(), l => l.Text == "02-Apr-2026");
 
         chat.Messages.Add(new TimePickerMessage { Author = bot, Text = "Time?", SelectedTime = new System.TimeSpan(14, 30, 0) });

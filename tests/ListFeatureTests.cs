@@ -191,6 +191,17 @@ public class ListFeatureTests
         int tapped = 0;
         chat.MessageTapped += (sender, e) => tapped++;
         var row = TapTests.Row(list, "Line 0");
+        var asked = new CalendarMessage { Author = Bot, Suggestions = new ChatSuggestions { Items = { new Suggestion { Text = "Today" } } } };
+        chat.Messages.Add(asked);
+        chat.Messages.Add(new CardMessage { Author = Bot, Cards = { new Card { Title = "Rome" } } });
+        var calendarRow = chat.Descendants().OfType<CalendarMessageTemplate>().Single();
+        calendarRow.Dispose();
+        Assert.Null(asked.Suggestions);
+        Assert.Empty(calendarRow.Children);
+        var cardRow = chat.Descendants().OfType<CardMessageTemplate>().Single();
+        cardRow.BindingContext = null;
+        cardRow.Dispose();
+        Assert.Empty(cardRow.Children);
 
         chat.Dispose();
         Assert.Null(chat.Messages);

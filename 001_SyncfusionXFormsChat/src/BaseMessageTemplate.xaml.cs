@@ -86,7 +86,7 @@ namespace Syncfusion.XForms.Chat
             {
                 if (disposing)
                 {
-                    (this.BindingContext as IMessage).Dispose();
+                    (this.BindingContext as IMessage)?.Dispose();
                     // Children are cleared before the parts are released so the grid no longer
                     // holds the views being taken apart below.
                     this.Children.Clear();

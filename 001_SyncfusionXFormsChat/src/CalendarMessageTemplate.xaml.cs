@@ -68,6 +68,7 @@ namespace Syncfusion.XForms.Chat
                     this.calendar.Dispose();
                     this.calendar = null;
                 }
+                base.Dispose(disposing);
                 alreadyDisposed = true;
             }
         }

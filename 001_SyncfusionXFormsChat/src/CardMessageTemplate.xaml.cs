@@ -43,7 +43,7 @@ namespace Syncfusion.XForms.Chat
                     var chatMessage = this.BindingContext as CardMessage;
                     // Both the message and its rows are dropped only when disposing is true; a
                     // finalizer call skips them and just sets the flag.
-                    chatMessage.Dispose();
+                    chatMessage?.Dispose();
                     // Clearing the generated card views lets their tap handlers, which point back
                     // at this template, go with them.
                     this.cardStackView.Children.Clear();
@@ -56,6 +56,7 @@ namespace Syncfusion.XForms.Chat
                     }
                 }
 
+                base.Dispose(disposing);
                 alreadyDisposed = true;
             }
         }

@@ -88,14 +88,16 @@ namespace Syncfusion.XForms.Chat
                     this.showDatePicker.Clicked -= this.OnShowDatePickerClicked;
                 }
 
-                // Only UWP detaches the focus handlers, matching the platform branch in the
-                // constructor.
+                // The focus handlers come from the XAML on every platform; only UWP detaches the
+                // selection handler, matching the platform branch in the constructor.
+                this.datePicker.Focused -= this.OnDatePickerFocused;
+                this.datePicker.Unfocused -= this.OnDatePickerUnfocused;
                 if (Device.RuntimePlatform == Device.UWP)
                 {
-                    this.datePicker.Focused -= this.OnDatePickerFocused;
-                    this.datePicker.Unfocused -= this.OnDatePickerUnfocused;
+                    this.datePicker.DatePickerViewDateSelected -= this.OnDatePickerViewDateSelected;
                 }
 
+                base.Dispose(disposing);
                 alreadyDisposed = true;
             }
         }
@@ -108,9 +110,9 @@ namespace Syncfusion.XForms.Chat
             // example "05 March 2024".
             if (!this.Chat.RaiseSendButtonCommand(e.ToString("dd MMMM yyyy")))
             {
-                // The flag is the inverse of HideAfterSelection because the border's IsVisible
-                // binds it through an InverseBoolConverter. Setting IsVisible directly on the next
-                // line applies the change without waiting for the binding.
+                // The flag follows HideAfterSelection, and the border's IsVisible binds its inverse
+                // through an InverseBoolConverter. Setting IsVisible directly on the next line
+                // applies the change without waiting for the binding.
                 dateTimeMessage.IsMessageContentHiddenAfterSelection = dateTimeMessage.HideAfterSelection;
                 this.actualMessageBorder.IsVisible = !dateTimeMessage.HideAfterSelection;
                 // The row is found by reference in DisplayItems, and only that one row is redrawn

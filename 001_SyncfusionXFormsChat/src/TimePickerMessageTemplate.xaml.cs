@@ -96,6 +96,7 @@ namespace Syncfusion.XForms.Chat
                     }
                 }
 
+                base.Dispose(disposing);
                 // Set even when not disposing, so a second call does nothing.
                 this.alreadyDisposed = true;
             }

@@ -32,7 +32,7 @@ namespace Syncfusion.XForms.Chat
         /// Two-way, so a focus change made on the picker flows back to a bound source. The default
         /// is false.
         /// </summary>
-        internal static readonly BindableProperty FocusProperty = BindableProperty.Create("FocusChanged", typeof(bool), typeof(DatePickerView), false, BindingMode.TwoWay);
+        internal static readonly BindableProperty FocusProperty = BindableProperty.Create("FocusChanged", typeof(bool), typeof(TimePickerView), false, BindingMode.TwoWay);
 
         internal void RaiseTimeSelected(string timeSpan)
         {
