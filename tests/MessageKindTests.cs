@@ -4,6 +4,7 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using Syncfusion.SfCalendar.XForms;
+using Syncfusion.XForms.Border;
 using Syncfusion.XForms.Chat;
 using Xamarin.Forms;
 using Xamarin.Forms.Headless;
@@ -12,7 +13,7 @@ using Xunit;
 public class MessageKindTests
 {
     // Serves the given page at each request to a free localhost port.
-    private static HttpListener ServePage(string html, out string url)
+    private static HttpListener ServePage(string html, out string url, int delay = 0)
     {
         for (int port = 49152; ; port++)
         {
@@ -35,6 +36,7 @@ public class MessageKindTests
                     try
                     {
                         var context = listener.GetContext();
+                        Thread.Sleep(delay);
                         var body = Encoding.UTF8.GetBytes(html);
                         context.Response.OutputStream.Write(body, 0, body.Length);
                         context.Response.Close();
@@ -97,5 +99,51 @@ public class MessageKindTests
         Assert.Equal(day, chat.Descendants().OfType<CalendarMessageTemplate>().Single().Descendants().OfType<SfCalendar>().Single().SelectedDate);
         Assert.NotNull(ConversationTests.ShownLabel(chat.Descendants().OfType<DateTimeMessageTemplate>().Single(), "14-Mar-2026"));
         Assert.NotNull(ConversationTests.ShownLabel(chat.Descendants().OfType<TimePickerMessageTemplate>().Single(), "2:30 PM"));
+    }
+
+    private class Link : TextMessage, IHyperlinkMessage
+    {
+        public string Url { get; set; }
+    }
+
+    [Fact]
+    public void LinkRowsPreviewTheirCurrentMessageAndOpenAnyKindOfLink()
+    {
+        var chat = ChatTests.OpenChat();
+        chat.CurrentUser = new Author { Name = "Nancy" };
+        var bot = new Author { Name = "Bot" };
+        using var slow = ServePage("<title>Old</title><meta name=\"description\" content=\"Stale\">", out var slowUrl, 1000);
+        using var fresh = ServePage("<title>New</title><meta name=\"description\" content=\"Fresh\">", out var freshUrl);
+        using var untitled = ServePage("<p>No title</p>", out var untitledUrl);
+        chat.Messages.Add(new Link { Author = bot, Text = "See", Url = slowUrl });
+        chat.Messages.Add(new Link { Author = chat.CurrentUser, Text = "Also", Url = slowUrl });
+        var rows = new View[] { chat.Descendants().OfType<HyperlinkMessageTemplate>().Single(), chat.Descendants().OfType<OutgoingHyperlinkMessageTemplate>().Single() };
+        foreach (var row in rows)
+        {
+            // With no device the launcher throws: the tap reached it.
+            Assert.Throws<Xamarin.Essentials.NotImplementedInReferenceAssemblyException>(() => TapTests.Tap(row.Descendants().OfType<HyperlinkLabel>().Single()));
+        }
+
+        void Bind(string url)
+        {
+            foreach (var row in rows)
+            {
+                row.BindingContext = new Link { Author = row is HyperlinkMessageTemplate ? bot : chat.CurrentUser, Url = url };
+            }
+        }
+
+        bool Shown(string text) => rows.All(row => ConversationTests.ShownLabel(row, text) != null);
+
+        // A row given another message while its page still loads keeps the newer preview.
+        Bind(freshUrl);
+        Assert.True(HeadlessPlatform.RunUntil(() => Shown("New"), TimeSpan.FromSeconds(5)));
+        HeadlessPlatform.RunUntil(() => false, TimeSpan.FromSeconds(1.5));
+        Assert.True(Shown("Fresh"));
+
+        // A page with no title hides the preview; a titled page shows it again.
+        Bind(untitledUrl);
+        Assert.True(HeadlessPlatform.RunUntil(() => rows.All(row => !row.Descendants().OfType<SfBorder>().Single(b => b.StyleId == "linkDetailsBorder").IsVisible), TimeSpan.FromSeconds(5)));
+        Bind(freshUrl);
+        Assert.True(HeadlessPlatform.RunUntil(() => Shown("New"), TimeSpan.FromSeconds(5)));
     }
 }

@@ -90,6 +90,7 @@ namespace Syncfusion.XForms.Chat
                     }
                 }
 
+                base.Dispose(disposing);
                 this.alreadyDisposed = true;
             }
         }
@@ -118,16 +119,24 @@ namespace Syncfusion.XForms.Chat
         private async void GetMetaTagValues(IHyperlinkMessage message)
         {
             string responseFromServer = null;
+            // A recycled template may have hidden the preview for its last message.
+            this.linkDetailsBorder.IsVisible = true;
             try
             {
                 // Any failure from a malformed Url, the request, the read or a bad og:image
                 // address lands in the catch below and hides the preview instead of escaping this
                 // async void method.
                 var request = WebRequest.Create(message.Url);
-                var response = await request.GetResponseAsync().ConfigureAwait(true);
+                using var response = await request.GetResponseAsync().ConfigureAwait(true);
                 var dataStream = response.GetResponseStream();
-                var reader = new StreamReader(dataStream);
+                using var reader = new StreamReader(dataStream);
                 responseFromServer = reader.ReadToEnd();
+
+                // A template given another message meanwhile keeps that message's preview.
+                if (this.BindingContext != message)
+                {
+                    return;
+                }
 
                 // ConfigureAwait(true) resumes each await on the captured context, so the label
                 // and image assignments here run on the thread that raised BindingContextChanged.
@@ -138,16 +147,21 @@ namespace Syncfusion.XForms.Chat
                 this.linkContent.Text = await Task.Run(() => this.GetDescription(responseFromServer)).ConfigureAwait(true);
                 this.linkImage.Source = await Task.Run(() => this.GetLinkImage(responseFromServer)).ConfigureAwait(true);
 
-                // Check if the title is null then hide the link details border.
-                if (this.linkTitle.Text == null)
+                // Check if the title is null then hide the link details border, unless the
+                // template shows another message by now.
+                if (this.linkTitle.Text == null && this.BindingContext == message)
                 {
                     this.HideLinkDetails(message);
                 }
             }
             catch (Exception)
             {
-                // Hide the link details border if link is invalid.
-                this.HideLinkDetails(message);
+                // Hide the link details border if link is invalid, unless the template shows
+                // another message by now.
+                if (this.BindingContext == message)
+                {
+                    this.HideLinkDetails(message);
+                }
             }
         }
 
@@ -181,8 +195,7 @@ namespace Syncfusion.XForms.Chat
                 return match.Groups[2].Value;
             }
 
-            // Fallback to the current title text; when this runs on the Task.Run thread that value
-            // is whatever the label held before this load.
+            // Fallback to the title just read, or null when the page had none.
             return this.linkTitle.Text;
         }
 
@@ -202,11 +215,10 @@ namespace Syncfusion.XForms.Chat
                 return match.Groups[1].Value;
             }
 
-            // This sets a UI property from inside Task.Run, off the thread that owns the label.
-            this.linkTitle.IsVisible = true;
-            // With no title tag the previous label text is kept; on a fresh template that text is
-            // null, so the caller hides the preview.
-            return this.linkTitle.Text;
+            // This runs inside Task.Run, so the label is changed on the thread that owns it.
+            Device.BeginInvokeOnMainThread(() => this.linkTitle.IsVisible = true);
+            // With no title tag there is no title, so the caller hides the preview.
+            return null;
         }
 
         /// <summary>
@@ -236,9 +248,8 @@ namespace Syncfusion.XForms.Chat
         /// <param name="e">Represents the event arguments.</param>
         private void OnMessageHperLinkTapped(object sender, EventArgs e)
         {
-            // The cast is to the concrete HyperlinkMessage, while the rest of the template works
-            // with IHyperlinkMessage. OpenAsync is not awaited.
-            Launcher.OpenAsync(new Uri((this.BindingContext as HyperlinkMessage).Url));
+            // OpenAsync is not awaited.
+            Launcher.OpenAsync(new Uri((this.BindingContext as IHyperlinkMessage).Url));
         }
     }
 }

@@ -73,6 +73,7 @@ namespace Syncfusion.XForms.Chat
                     }
                 }
 
+                base.Dispose(disposing);
                 this.alreadyDisposed = true;
             }
         }
@@ -83,14 +84,22 @@ namespace Syncfusion.XForms.Chat
         /// </summary>
         private async void GetMetaTagValues(IHyperlinkMessage message)
         {
+            // A recycled template may have hidden the preview for its last message.
+            this.linkDetailsBorder.IsVisible = true;
             try
             {
                 var request = WebRequest.Create(message.Url);
 
-                var webResponse = await request.GetResponseAsync().ConfigureAwait(true);
-                var readStream = new StreamReader(webResponse.GetResponseStream());
+                using var webResponse = await request.GetResponseAsync().ConfigureAwait(true);
+                using var readStream = new StreamReader(webResponse.GetResponseStream());
 
                 var htmlCode = readStream.ReadToEnd();
+
+                // A template given another message meanwhile keeps that message's preview.
+                if (this.BindingContext != message)
+                {
+                    return;
+                }
 
                 // The three extractions run on the thread pool, but ConfigureAwait(true) resumes
                 // on the captured context, so the label and image assignments happen where the
@@ -100,16 +109,19 @@ namespace Syncfusion.XForms.Chat
                 // The image is always set; when the page has no og:image meta tag, the embedded
                 // Link.png resource is shown instead of leaving the slot empty.
                 this.linkImage.Source = await Task.Run(() => this.GetLinkImage(htmlCode)).ConfigureAwait(true);
-                // A null title means the page had no title tag and no earlier title was set, so
-                // the preview is treated as unusable and hidden.
-                if (this.linkTitle.Text == null)
+                // A null title means the page had no title tag, so the preview is treated as
+                // unusable and hidden, unless the template shows another message by now.
+                if (this.linkTitle.Text == null && this.BindingContext == message)
                 {
                     this.HideLinkDetails(message);
                 }
             }
             catch (Exception)
             {
-                this.HideLinkDetails(message);
+                if (this.BindingContext == message)
+                {
+                    this.HideLinkDetails(message);
+                }
             }
         }
 
@@ -135,8 +147,7 @@ namespace Syncfusion.XForms.Chat
                 return match.Groups[2].Value;
             }
 
-            // With no description tag, the label shows whatever title text is already present,
-            // which may be from an earlier page or null.
+            // With no description tag, the label shows the title just read, or null.
             return this.linkTitle.Text;
         }
 
@@ -151,8 +162,10 @@ namespace Syncfusion.XForms.Chat
                 return match.Groups[1].Value;
             }
 
-            this.linkTitle.IsVisible = true;
-            return this.linkTitle.Text;
+            // This runs inside Task.Run, so the label is changed on the thread that owns it; with
+            // no title tag there is no title, and the caller hides the preview.
+            Device.BeginInvokeOnMainThread(() => this.linkTitle.IsVisible = true);
+            return null;
         }
 
         private ImageSource GetLinkImage(string url)
@@ -181,9 +194,7 @@ namespace Syncfusion.XForms.Chat
 
         private void OnMessageHperLinkTapped(object sender, EventArgs e)
         {
-            // Assumes the binding context is the concrete HyperlinkMessage type, unlike the
-            // interface check used when fetching.
-            Launcher.OpenAsync(new Uri((this.BindingContext as HyperlinkMessage).Url));
+            Launcher.OpenAsync(new Uri((this.BindingContext as IHyperlinkMessage).Url));
         }
     }
 }
