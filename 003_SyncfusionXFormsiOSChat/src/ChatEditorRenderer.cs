@@ -34,6 +34,8 @@ namespace Syncfusion.XForms.iOS.Chat
 		FooterView footerView;
 		// Used to hold the chat editor view 
 		ChatEditorView chatEditorView;
+		// Tokens of the keyboard observers, removed when they are added again or on dispose.
+		NSObject keyboardWillShowObserver, keyboardWillHideObserver;
 
 		#endregion
 
@@ -113,9 +115,10 @@ namespace Syncfusion.XForms.iOS.Chat
 				}
 			}
 
-			// These keyboard observers are added on every element change and are never removed
-			// here.
-			UIKeyboard.Notifications.ObserveWillShow((sender, args) =>
+			// These keyboard observers are added on every element change, replacing the earlier ones.
+			keyboardWillShowObserver?.Dispose();
+			keyboardWillHideObserver?.Dispose();
+			keyboardWillShowObserver = UIKeyboard.Notifications.ObserveWillShow((sender, args) =>
 			{
 				if (Element != null)
 				{
@@ -128,13 +131,13 @@ namespace Syncfusion.XForms.iOS.Chat
 					{
 						footerView = GetFooterView();
 					}
-					var renderer = Platform.GetRenderer(this.chat) as MilaTraControlRenderer;
+					var renderer = chat != null ? Platform.GetRenderer(this.chat) as MilaTraControlRenderer : null;
 					CGRect rect;
 					// Converts the key window frame into the chat view's coordinates to find where
 					// the chat's top edge sits.
-					rect = renderer.NativeView.ConvertRectToView(UIApplication.SharedApplication.KeyWindow.Frame, UIApplication.SharedApplication.KeyWindow);
+					rect = renderer?.NativeView.ConvertRectToView(UIApplication.SharedApplication.KeyWindow.Frame, UIApplication.SharedApplication.KeyWindow) ?? CGRect.Null;
 
-					if (chat != null && chat.ShowMessageInputView)
+					if (renderer != null && chat.ShowMessageInputView)
 					{
 						// Pushes the footer up by the part of the chat hidden by the keyboard.
 						// Example: top 0, height 800, keyboard top at 500 gives a bottom margin of
@@ -148,7 +151,7 @@ namespace Syncfusion.XForms.iOS.Chat
 					rect = CGRect.Null;
 				}
 			});
-			UIKeyboard.Notifications.ObserveWillHide((sender, args) =>
+			keyboardWillHideObserver = UIKeyboard.Notifications.ObserveWillHide((sender, args) =>
 			{
 				if (Element != null)
 				{
@@ -249,6 +252,11 @@ namespace Syncfusion.XForms.iOS.Chat
 						chatEditorView = null;
 					}
 
+					keyboardWillShowObserver?.Dispose();
+					keyboardWillShowObserver = null;
+					keyboardWillHideObserver?.Dispose();
+					keyboardWillHideObserver = null;
+
                     if (placeholderLabel != null)
                     {
                         Control?.WillRemoveSubview(placeholderLabel);
@@ -297,10 +305,10 @@ namespace Syncfusion.XForms.iOS.Chat
 		/// </summary>
 		MilaTra GetChatControl()
 		{
-			// Walks up the parents to the first element whose exact type is MilaTra, and returns
-			// null if none is found.
+			// Walks up the parents to the first MilaTra (or subclass), and returns null if none is
+			// found.
 			Element parent = this.Element?.Parent;
-			while (parent != null && parent.GetType() != typeof(MilaTra))
+			while (parent != null && !(parent is MilaTra))
 			{
 				parent = parent.Parent;
 			}

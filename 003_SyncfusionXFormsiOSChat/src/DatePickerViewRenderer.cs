@@ -86,8 +86,8 @@ namespace Syncfusion.XForms.iOS.Chat
                 entry.EditingDidEnd += OnControlEnded;
                 entry.TintColor = UIColor.Clear;
 
-                // Create the picker
-                picker = new UIDatePicker { Mode = UIDatePickerMode.Date };
+                // Create the picker; dates are passed as UTC dates, so the picker shows them in UTC.
+                picker = new UIDatePicker { Mode = UIDatePickerMode.Date, TimeZone = new NSTimeZone("UTC") };
 
                 picker.TintColor = UIColor.Clear; // color is used to hide the cursor.
 

@@ -67,8 +67,9 @@ namespace Syncfusion.XForms.iOS.Chat
                 entry.EditingDidBegin += OnControlStarted;
                 entry.EditingDidEnd += OnControlEnded;
 
-                // Create the picker
-                picker = new UIDatePicker { Mode = UIDatePickerMode.Time, TimeZone = NSTimeZone.LocalTimeZone };             
+                // Create the picker; the element's time is passed as a UTC date, so the picker shows
+                // it in UTC to keep it unshifted.
+                picker = new UIDatePicker { Mode = UIDatePickerMode.Time, TimeZone = new NSTimeZone("UTC") };             
                 TintColor = UIColor.Clear;
                 DateTime.SpecifyKind(picker.Date.ToDateTime(), DateTimeKind.Utc).ToLocalTime();
 
@@ -155,9 +156,9 @@ namespace Syncfusion.XForms.iOS.Chat
         /// <param name="e">Event args</param>
         void OnDone(object sender, EventArgs e)
         {
-            // Done reports a short, localized time string through the element instead of writing
-            // the Time property.
-            formsElement.RaiseTimeSelected(NSDateFormatter.ToLocalizedString(picker.Date, NSDateFormatterStyle.None, NSDateFormatterStyle.Short));
+            // Done reports a short, localized time string, in the picker's time zone, through the
+            // element instead of writing the Time property.
+            formsElement.RaiseTimeSelected(new NSDateFormatter { DateStyle = NSDateFormatterStyle.None, TimeStyle = NSDateFormatterStyle.Short, TimeZone = picker.TimeZone }.ToString(picker.Date));
             Control?.ResignFirstResponder();
         }
 
