@@ -100,9 +100,8 @@ namespace Syncfusion.XForms.UWP.Chat
         private MilaTra GetChatControl()
         {
             var xamarinElement = Element?.Parent as Xamarin.Forms.Element;
-            // Walks up the parents until the exact MilaTra type; a subclass of MilaTra is not
-            // matched and yields null.
-            while (xamarinElement != null && xamarinElement.GetType() != typeof(MilaTra))
+            // Walks up the parents until a MilaTra, a subclass included.
+            while (xamarinElement != null && !(xamarinElement is MilaTra))
             {
                 xamarinElement = xamarinElement.Parent as Xamarin.Forms.Element;
             }
