@@ -49,9 +49,12 @@ namespace Syncfusion.XForms.Android.Chat
             if (Control != null)
             {
                 Element.Placeholder = MilaTraResources.Type_a_Message;
-                // Keeps the existing bottom padding and adds 2 density-independent pixels; at
-                // density 3 that is 6 extra pixels.
-                Control.SetPadding(0, 0, 0, (int)(Control.PaddingBottom + 2 * this.Resources.DisplayMetrics.Density));
+                // Keeps the existing bottom padding and adds 2 density-independent pixels, on the
+                // first attach only; at density 3 that is 6 extra pixels.
+                if (e.OldElement == null)
+                {
+                    Control.SetPadding(0, 0, 0, (int)(Control.PaddingBottom + 2 * this.Resources.DisplayMetrics.Density));
+                }
                 Control.TextSize = 14;
                 Control.SetBackgroundColor(global::Android.Graphics.Color.Transparent);
 
@@ -63,6 +66,8 @@ namespace Syncfusion.XForms.Android.Chat
                     // drops focus.
                     EditText.ImeOptions = ImeAction.Send;
                     EditText.SetSingleLine(true);
+                    // Removed first so a later element change does not add it twice.
+                    Control.EditorAction -= Control_EditorAction;
                     Control.EditorAction += Control_EditorAction;
                 }
                 else
@@ -109,8 +114,8 @@ namespace Syncfusion.XForms.Android.Chat
         private MilaTra GetChatControl()
         {
             var parent = Element?.Parent;
-            // Matches the exact MilaTra type, so subclasses are not matched.
-            while (parent != null && parent.GetType() != typeof(MilaTra))
+            // Matches MilaTra and its subclasses.
+            while (parent != null && !(parent is MilaTra))
             {
                 parent = parent.Parent;
             }

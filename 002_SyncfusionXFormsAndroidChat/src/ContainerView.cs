@@ -28,9 +28,9 @@ namespace Syncfusion.XForms.Android.Chat
 
         public override bool OnInterceptTouchEvent(MotionEvent ev)
         {
-            // Any action other than Up, including a null event, counts as touching; Up ends the
-            // gesture.
-            if (ev != null && ev.Action == MotionEventActions.Up)
+            // Any action other than Up or Cancel, including a null event, counts as touching; Up
+            // or Cancel ends the gesture.
+            if (ev != null && (ev.Action == MotionEventActions.Up || ev.Action == MotionEventActions.Cancel))
             {
                 this.isTouchInside = false;
             }

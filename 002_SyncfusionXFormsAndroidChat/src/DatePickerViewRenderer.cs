@@ -46,7 +46,8 @@ namespace Syncfusion.XForms.Android.Chat
 
             if (Control != null)
             {
-                // Subscribed on every element change; Dispose removes one subscription.
+                // Subscribed once, whatever the number of element changes, so Dispose removes it.
+                Control.FocusChange -= this.OnDatePickerFocusChanged;
                 Control.FocusChange += this.OnDatePickerFocusChanged;
             }
         }
