@@ -40,10 +40,8 @@ namespace Syncfusion.XForms.Chat
             {
                 if (disposing)
                 {
-                    var chatMessage = this.BindingContext as CardMessage;
-                    // Both the message and its rows are dropped only when disposing is true; a
-                    // finalizer call skips them and just sets the flag.
-                    chatMessage?.Dispose();
+                    // The rows are dropped only when disposing is true, and the message by the base
+                    // cleanup below; a finalizer call skips them and just sets the flags.
                     // Clearing the generated card views lets their tap handlers, which point back
                     // at this template, go with them.
                     this.cardStackView.Children.Clear();

@@ -147,21 +147,16 @@ namespace Syncfusion.XForms.Chat
                 this.linkContent.Text = await Task.Run(() => this.GetDescription(responseFromServer)).ConfigureAwait(true);
                 this.linkImage.Source = await Task.Run(() => this.GetLinkImage(responseFromServer)).ConfigureAwait(true);
 
-                // Check if the title is null then hide the link details border, unless the
-                // template shows another message by now.
-                if (this.linkTitle.Text == null && this.BindingContext == message)
+                // Check if the title is null then hide the link details border.
+                if (this.linkTitle.Text == null)
                 {
                     this.HideLinkDetails(message);
                 }
             }
             catch (Exception)
             {
-                // Hide the link details border if link is invalid, unless the template shows
-                // another message by now.
-                if (this.BindingContext == message)
-                {
-                    this.HideLinkDetails(message);
-                }
+                // Hide the link details border if link is invalid.
+                this.HideLinkDetails(message);
             }
         }
 
@@ -171,6 +166,12 @@ namespace Syncfusion.XForms.Chat
         /// <param name="message">Represent the message.</param>
         private void HideLinkDetails(IHyperlinkMessage message)
         {
+            // A template given another message meanwhile keeps that message's preview.
+            if (this.BindingContext != message)
+            {
+                return;
+            }
+
             this.linkDetailsBorder.IsVisible = false;
             // The row is found by reference in DisplayItems and re-laid out so its height shrinks
             // once the preview is hidden.

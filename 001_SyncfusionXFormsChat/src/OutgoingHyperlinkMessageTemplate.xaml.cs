@@ -110,23 +110,26 @@ namespace Syncfusion.XForms.Chat
                 // Link.png resource is shown instead of leaving the slot empty.
                 this.linkImage.Source = await Task.Run(() => this.GetLinkImage(htmlCode)).ConfigureAwait(true);
                 // A null title means the page had no title tag, so the preview is treated as
-                // unusable and hidden, unless the template shows another message by now.
-                if (this.linkTitle.Text == null && this.BindingContext == message)
+                // unusable and hidden.
+                if (this.linkTitle.Text == null)
                 {
                     this.HideLinkDetails(message);
                 }
             }
             catch (Exception)
             {
-                if (this.BindingContext == message)
-                {
-                    this.HideLinkDetails(message);
-                }
+                this.HideLinkDetails(message);
             }
         }
 
         private void HideLinkDetails(IHyperlinkMessage message)
         {
+            // A template given another message meanwhile keeps that message's preview.
+            if (this.BindingContext != message)
+            {
+                return;
+            }
+
             // Hiding the border changes the row height, so the list item for this message is
             // refreshed to re-measure it.
             this.linkDetailsBorder.IsVisible = false;
