@@ -1987,7 +1987,7 @@ namespace Syncfusion.XForms.Chat
                 {
                     // Reads TotalExtent from the scroll rows object by runtime property lookup,
                     // before the header and template are removed.
-                    var thisValue = milaTra.ChatListView.ScrollRows.GetType().GetRuntimeProperties().FirstOrDefault(x => x.Name.Equals("TotalExtent")).GetValue(milaTra.ChatListView.ScrollRows);
+                    var extentBefore = milaTra.ChatListView.ScrollRows.GetType().GetRuntimeProperties().FirstOrDefault(x => x.Name.Equals("TotalExtent")).GetValue(milaTra.ChatListView.ScrollRows);
                     milaTra.ChatListView.LoadMoreTemplate = null;
                     milaTra.ChatListView.HeaderTemplate = null;
                     milaTra.ChatListView.LoadMoreOption = (LoadMoreOption)newValue;
@@ -1995,8 +1995,8 @@ namespace Syncfusion.XForms.Chat
                     // The extent is read again after the removal. For example, with 1500 before,
                     // 1450 after and currentScrollY at 300, the list scrolls to 300 - (1500 -
                     // 1450) = 250.
-                    var newValue1 = milaTra.ChatListView.ScrollRows.GetType().GetRuntimeProperties().FirstOrDefault(x => x.Name.Equals("TotalExtent")).GetValue(milaTra.ChatListView.ScrollRows);
-                    milaTra.ChatListView.ScrollTo((double)(milaTra.currentScrollY - ((double)thisValue - (double)newValue1)), true);
+                    var extentAfter = milaTra.ChatListView.ScrollRows.GetType().GetRuntimeProperties().FirstOrDefault(x => x.Name.Equals("TotalExtent")).GetValue(milaTra.ChatListView.ScrollRows);
+                    milaTra.ChatListView.ScrollTo(milaTra.currentScrollY - ((double)extentBefore - (double)extentAfter), true);
                 }
             }
         }
@@ -2025,8 +2025,8 @@ namespace Syncfusion.XForms.Chat
                 }
                 else
                 {
-                    var thisValue = (double)milaTra.ChatListView.ScrollRows.GetType().GetRuntimeProperties().FirstOrDefault(x => x.Name.Equals("TotalExtent")).GetValue(milaTra.ChatListView.ScrollRows);
-                    milaTra.currentScrollY = thisValue - milaTra.ChatListView.TotalExtent;
+                    var totalExtent = (double)milaTra.ChatListView.ScrollRows.GetType().GetRuntimeProperties().FirstOrDefault(x => x.Name.Equals("TotalExtent")).GetValue(milaTra.ChatListView.ScrollRows);
+                    milaTra.currentScrollY = totalExtent - milaTra.ChatListView.TotalExtent;
                     milaTra.ChatListView.ScrollTo(milaTra.currentScrollY, true);
                 }
             }
@@ -2152,9 +2152,9 @@ namespace Syncfusion.XForms.Chat
         {
             if (newValue != null)
             {
-                var agenda = bindable as MilaTra;
-                if (agenda.ChatListView != null)
-                    agenda.ChatListView.ItemsSource = newValue;
+                var milaTra = bindable as MilaTra;
+                if (milaTra.ChatListView != null)
+                    milaTra.ChatListView.ItemsSource = newValue;
             }
         }
 
