@@ -37,7 +37,7 @@ namespace Syncfusion.XForms.Chat
 
             // Only Android gets the lastView variant, because only Android adds dividers; other
             // platforms share one template.
-            if (Device.RuntimePlatform.Equals("Android") && cardButton == btnCollection.Last())
+            if (Device.RuntimePlatform.Equals(Device.Android) && cardButton == btnCollection.Last())
             {
                 return new DataTemplate(() =>
                 {

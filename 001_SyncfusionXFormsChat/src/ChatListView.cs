@@ -89,7 +89,7 @@ namespace Syncfusion.XForms.Chat
             this.DataSource.LiveDataUpdateMode = LiveDataUpdateMode.AllowDataShaping;
             // UWP hooks LayoutChanged instead of Loaded; both lead to SetupLoadMore, whose flag
             // makes repeated layout passes run it once.
-            if (Xamarin.Forms.Device.RuntimePlatform == "UWP")
+            if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.UWP)
             {
                 this.LayoutChanged += OnChatListViewLayoutChanged;
             }
@@ -145,7 +145,7 @@ namespace Syncfusion.XForms.Chat
                 this.Swiping -= this.OnChatListViewSwiping;
                 this.SwipeStarted -= this.OnChatListViewSwipeStarted;
                 this.SwipeEnded -= this.OnChatListViewSwipeEnded;
-                if (Xamarin.Forms.Device.RuntimePlatform == "UWP")
+                if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.UWP)
                 {
                     this.LayoutChanged -= OnChatListViewLayoutChanged;
                 }

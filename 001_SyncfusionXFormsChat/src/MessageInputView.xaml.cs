@@ -47,19 +47,19 @@ namespace Syncfusion.XForms.Chat
             attachmentButtonImageSource.Glyph = "\xE702";
             // The attachment glyph is shared, but each platform needs its own font family and
             // size; on any other platform no icon source is set.
-            if (Device.RuntimePlatform == "Android")
+            if (Device.RuntimePlatform == Device.Android)
             {
                 attachmentButtonImageSource.FontFamily = "MilaTraFontIcons.ttf#";
                 attachmentButtonImageSource.Size = 16;
                 AttachmentIcon.Source = attachmentButtonImageSource;
             }
-            else if (Device.RuntimePlatform == "iOS")
+            else if (Device.RuntimePlatform == Device.iOS)
             {
                 attachmentButtonImageSource.FontFamily = "Chat-control-icons";
                 attachmentButtonImageSource.Size = 50;
                 AttachmentIcon.Source = attachmentButtonImageSource;
             }
-            else if (Device.RuntimePlatform == "UWP")
+            else if (Device.RuntimePlatform == Device.UWP)
             {
                 // UWP gives no size, so the default size of the font image source applies.
                 attachmentButtonImageSource.FontFamily =  "ms-appx:///Syncfusion.MilaTra.XForms.UWP/Assets/MilaTraFontIcons.ttf#Chat control icons";
