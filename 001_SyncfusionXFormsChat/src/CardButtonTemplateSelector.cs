@@ -30,14 +30,13 @@ namespace Syncfusion.XForms.Chat
         
         protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
         {
-            var cardButton = item;
             // Assumes the container's binding context is a Card; the last-button check compares
             // this item by reference with the card's final button.
             var btnCollection = (container.BindingContext as Card).Buttons;
 
             // Only Android gets the lastView variant, because only Android adds dividers; other
             // platforms share one template.
-            if (Device.RuntimePlatform.Equals(Device.Android) && cardButton == btnCollection.Last())
+            if (Device.RuntimePlatform.Equals(Device.Android) && item == btnCollection.Last())
             {
                 return new DataTemplate(() =>
                 {
@@ -138,12 +137,12 @@ namespace Syncfusion.XForms.Chat
         {
             // Walks a fixed number of parents to reach the message and the border, so any change
             // to the nesting of the card layout breaks these lookups.
-            ICardMessage cardMessgae = (sender as CardButtonView).Parent.Parent.Parent.Parent.Parent.BindingContext as ICardMessage;
+            ICardMessage cardMessage = (sender as CardButtonView).Parent.Parent.Parent.Parent.Parent.BindingContext as ICardMessage;
             SfBorder border = ((sender as CardButtonView).Parent.Parent.Parent.Parent.Parent.Parent.Parent.Parent as SfBorder);            
             // Passes the message, the card two levels up, the tapped button and the border so
             // handlers know exactly which button of which card was tapped.
-            this.chat.RaiseCardTapped(cardMessgae, (sender as CardButtonView).Parent.Parent.BindingContext as Card, (sender as CardButtonView).BindingContext as CardButton, border);
-            cardMessgae = null;
+            this.chat.RaiseCardTapped(cardMessage, (sender as CardButtonView).Parent.Parent.BindingContext as Card, (sender as CardButtonView).BindingContext as CardButton, border);
+            cardMessage = null;
             border = null;
         }
         #endregion

@@ -287,14 +287,14 @@ namespace Syncfusion.XForms.Chat
                 {
 #pragma warning disable SA1400
                     var grid = new Grid();
-                    var LoadMoreIndicator = new LoadMoreIndicator();
-                    LoadMoreIndicator.SetBinding(LoadMoreIndicator.ColorProperty, new Binding("LoadMoreIndicatorColor", source: this.Chat.ChatStyle));
-                    LoadMoreIndicator.HeightRequest = 40;
-                    LoadMoreIndicator.WidthRequest = 40;
-                    LoadMoreIndicator.Margin = new Thickness(0, 16, 0, 16);
-                    LoadMoreIndicator.SetBinding(LoadMoreIndicator.IsRunningProperty, new Binding("IsBusy", source: this));
-                    LoadMoreIndicator.SetBinding(LoadMoreIndicator.IsVisibleProperty, new Binding("IsBusy", source: this));
-                    grid.Children.Add(LoadMoreIndicator);
+                    var loadMoreIndicator = new LoadMoreIndicator();
+                    loadMoreIndicator.SetBinding(LoadMoreIndicator.ColorProperty, new Binding("LoadMoreIndicatorColor", source: this.Chat.ChatStyle));
+                    loadMoreIndicator.HeightRequest = 40;
+                    loadMoreIndicator.WidthRequest = 40;
+                    loadMoreIndicator.Margin = new Thickness(0, 16, 0, 16);
+                    loadMoreIndicator.SetBinding(LoadMoreIndicator.IsRunningProperty, new Binding("IsBusy", source: this));
+                    loadMoreIndicator.SetBinding(LoadMoreIndicator.IsVisibleProperty, new Binding("IsBusy", source: this));
+                    grid.Children.Add(loadMoreIndicator);
                     return grid;
 #pragma warning restore SA1400
                 });
@@ -443,10 +443,9 @@ namespace Syncfusion.XForms.Chat
 
                         foreach (var item in e.OldItems)
                         {
-                            var chatItem = item;
                             // The data is removed only if it is still among the displayed items;
                             // otherwise nothing happens.
-                            var data = Chat.dataSource.DisplayItems.FirstOrDefault(x => x.Equals((chatItem as MessageBase).Data));
+                            var data = Chat.dataSource.DisplayItems.FirstOrDefault(x => x.Equals((item as MessageBase).Data));
                             if (data != null)
                             {
                                 (Chat.ItemsSource as System.Collections.IList).Remove(data);

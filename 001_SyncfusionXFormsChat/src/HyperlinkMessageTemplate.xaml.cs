@@ -225,14 +225,14 @@ namespace Syncfusion.XForms.Chat
         /// <summary>
         /// Used to get the link icon.
         /// </summary>
-        /// <param name="url">Represents html content.</param>
+        /// <param name="htmlCode">Represents html content.</param>
         /// <returns>The image of the link.</returns>
-        private ImageSource GetLinkImage(string url)
+        private ImageSource GetLinkImage(string htmlCode)
         {
             // A relative og:image value makes new Uri throw, which the caller treats as a failed
             // load.
             var regex = new Regex("<meta property=\"og:image\".*? content=\"(.*?)\"", RegexOptions.IgnoreCase);
-            var match = regex.Match(url);
+            var match = regex.Match(htmlCode);
             if (match.Success)
             {
                 return ImageSource.FromUri(new Uri(match.Groups[1].Value));

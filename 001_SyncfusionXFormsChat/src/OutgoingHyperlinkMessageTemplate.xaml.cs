@@ -143,8 +143,8 @@ namespace Syncfusion.XForms.Chat
         {
             // Only double-quoted name/property followed directly by content is matched, so other
             // attribute orders or quoting fall back to the current title text.
-            var r = new Regex("<meta (?:name|property)=\"(description|og:description)\" content=\"(.*?)\"", RegexOptions.IgnoreCase);
-            var match = r.Match(htmlCode);
+            var regex = new Regex("<meta (?:name|property)=\"(description|og:description)\" content=\"(.*?)\"", RegexOptions.IgnoreCase);
+            var match = regex.Match(htmlCode);
             if (match.Success)
             {
                 return match.Groups[2].Value;
@@ -158,8 +158,8 @@ namespace Syncfusion.XForms.Chat
         {
             // Singleline lets the title span line breaks; the lazy group stops at the first
             // closing tag.
-            var r = new Regex(@"<title>(.*?)</title>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-            var match = r.Match(htmlCode);
+            var regex = new Regex(@"<title>(.*?)</title>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            var match = regex.Match(htmlCode);
             if (match.Success)
             {
                 return match.Groups[1].Value;
@@ -171,12 +171,12 @@ namespace Syncfusion.XForms.Chat
             return null;
         }
 
-        private ImageSource GetLinkImage(string url)
+        private ImageSource GetLinkImage(string htmlCode)
         {
-            // The parameter holds the page HTML, not a URL; a relative og:image value makes the
-            // Uri constructor throw, which the caller's catch handles.
-            var r = new Regex("<meta property=\"og:image\".*? content=\"(.*?)\"", RegexOptions.IgnoreCase);
-            var match = r.Match(url);
+            // A relative og:image value makes the Uri constructor throw, which the caller's catch
+            // handles.
+            var regex = new Regex("<meta property=\"og:image\".*? content=\"(.*?)\"", RegexOptions.IgnoreCase);
+            var match = regex.Match(htmlCode);
             if (match.Success)
             {
                 return ImageSource.FromUri(new Uri(match.Groups[1].Value));

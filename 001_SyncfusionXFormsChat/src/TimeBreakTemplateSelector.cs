@@ -31,10 +31,10 @@ namespace Syncfusion.XForms.Chat
             // The group key must be day/month/four-digit year, with no leading zeros required,
             // read with the invariant culture. ParseExact throws a FormatException on any other
             // key.
-            DateTime dateFormat = DateTime.ParseExact((item as GroupResult).Key.ToString(), "d/M/yyyy", CultureInfo.InvariantCulture);
+            DateTime date = DateTime.ParseExact((item as GroupResult).Key.ToString(), "d/M/yyyy", CultureInfo.InvariantCulture);
             // The shown text has a two-digit day, the full month name and the year. It is
             // formatted with the current culture, so the month name follows it.
-            string dateString = String.Format("{0:dd MMMM yyyy}", dateFormat);
+            string dateString = String.Format("{0:dd MMMM yyyy}", date);
 
             ContentView parentContentView = new ContentView();
             parentContentView.BackgroundColor = Color.Transparent;
@@ -52,14 +52,14 @@ namespace Syncfusion.XForms.Chat
             // The outer frame's 1.5 padding shows its background as a border ring. The inner
             // radius of 11.5 is 13 minus 1.5, so the inner corners follow the outer curve.
             backgroundFrame.CornerRadius = 13;
-            backgroundFrame.Padding = (Thickness)1.5;
+            backgroundFrame.Padding = 1.5;
 
             ChatFrame borderFrame = new ChatFrame();
             borderFrame.HasShadow = false;
             borderFrame.VerticalOptions = LayoutOptions.Center;
             borderFrame.HorizontalOptions = LayoutOptions.Center;
             borderFrame.CornerRadius = 11.5f;
-            borderFrame.Padding = (Thickness)0d;
+            borderFrame.Padding = 0;
             // Clipping keeps the inner content inside the rounded corners.
             borderFrame.IsClippedToBounds = true;
             backgroundFrame.SetBinding(ContentView.BackgroundColorProperty, new Binding { Path = "TimeBreakViewBorderColor", Source = chat.ChatStyle });
@@ -89,7 +89,7 @@ namespace Syncfusion.XForms.Chat
 
             // The date is compared with the local current date, so the divider for the current day
             // reads TODAY instead of the date.
-            if (dateFormat.Date == DateTime.Now.Date)
+            if (date.Date == DateTime.Now.Date)
             {
                 label.Text = "TODAY";
             }

@@ -34,9 +34,9 @@ namespace Syncfusion.XForms.Chat
         /// </summary>
         internal static readonly BindableProperty FocusProperty = BindableProperty.Create("FocusChanged", typeof(bool), typeof(TimePickerView), false, BindingMode.TwoWay);
 
-        internal void RaiseTimeSelected(string timeSpan)
+        internal void RaiseTimeSelected(string time)
         {
-            TimePickerViewTimeSelected?.Invoke(this, timeSpan);
+            TimePickerViewTimeSelected?.Invoke(this, time);
         }
     }
 }
