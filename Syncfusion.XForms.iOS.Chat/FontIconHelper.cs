@@ -17,7 +17,6 @@ namespace Syncfusion.XForms.iOS.Chat
             // The font argument is a file path passed to the data provider; a file that cannot be
             // read gives no usable font.
             nativeFont = CGFont.CreateFromProvider(new CGDataProvider(font));
-            regerror = new NSError();
           // Any registration error is discarded, so a font that is already registered does not
           // stop startup.
           CTFontManager.RegisterGraphicsFont(nativeFont, out regerror);
