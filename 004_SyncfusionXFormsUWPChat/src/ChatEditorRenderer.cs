@@ -155,10 +155,10 @@ namespace Syncfusion.XForms.UWP.Chat
             var controlWidth = rendererView.ContainerElement.ActualWidth;
             var controlHeight = rendererView.ContainerElement.ActualHeight;
             var controlLeftCorner = transform.TransformPoint(new Windows.Foundation.Point(0, 0)).X;
-            var coltrolTopCorner = transform.TransformPoint(new Windows.Foundation.Point(0, 0)).Y;
+            var controlTopCorner = transform.TransformPoint(new Windows.Foundation.Point(0, 0)).Y;
             // The bounds use strict comparisons, so a press exactly on the chat's edge counts as
             // outside.
-            if (clickedPoint.Position.X > controlLeftCorner && clickedPoint.Position.X < controlLeftCorner + controlWidth && clickedPoint.Position.Y > coltrolTopCorner && clickedPoint.Position.Y < coltrolTopCorner + controlHeight)
+            if (clickedPoint.Position.X > controlLeftCorner && clickedPoint.Position.X < controlLeftCorner + controlWidth && clickedPoint.Position.Y > controlTopCorner && clickedPoint.Position.Y < controlTopCorner + controlHeight)
             {
                 isPointInside = true;
                 Control.Focus(FocusState.Pointer);

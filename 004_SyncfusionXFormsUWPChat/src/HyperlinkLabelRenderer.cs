@@ -14,7 +14,7 @@ namespace Syncfusion.XForms.UWP.Chat
         /// Captures the window cursor when the renderer is created so leaving the label can restore
         /// it.
         /// </summary>
-        private readonly CoreCursor origHandCursor = Window.Current.CoreWindow.PointerCursor;
+        private readonly CoreCursor originalCursor = Window.Current.CoreWindow.PointerCursor;
         private bool alreadyDisposed = false;
         protected override void OnElementChanged(Xamarin.Forms.Platform.UWP.ElementChangedEventArgs<Xamarin.Forms.Label> e)
         {
@@ -40,9 +40,9 @@ namespace Syncfusion.XForms.UWP.Chat
 
         private void OnControlPointerExited(object sender, PointerRoutedEventArgs e)
         {
-            if (origHandCursor != null)
+            if (originalCursor != null)
             {
-                Window.Current.CoreWindow.PointerCursor = origHandCursor;
+                Window.Current.CoreWindow.PointerCursor = originalCursor;
             }
         }
     }
